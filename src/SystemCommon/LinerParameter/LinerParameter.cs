@@ -1,0 +1,18 @@
+namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LinerParameter
+{
+   public  class LinerParameter
+    {
+        private  double mConstantWidth = 0.0;
+        public  double ConstantWidth
+        {
+            get
+            {
+                return mConstantWidth;
+            }
+            set
+            {
+                mConstantWidth = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Drawing;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
+using ZwSoft.ZwCAD.DatabaseServices;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.XData;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
+
+namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
+{
+    internal class DrawingListGenerateHelper
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Types;
+using ZwSoft.ZwCAD.DatabaseServices;
+using ZwSoft.ZwCAD.Geometry;
+
+
+namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
+{
+    internal class DrawingListObject
+    {       
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DataGridViewManager
+{
+    /// <summary>
+    /// Placeholder type with no members for the DWG split file column names.
+    /// </summary>
+    class DWGSplitFilesDataGridViewColumn
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.LocalWorkListManager
+{
+    /// <summary>
+    /// An empty class with no members.
+    /// </summary>
+    class WorkListLocalFile
+    {
+    }
+}
