@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.FileOperate;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem
 {

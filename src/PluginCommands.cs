@@ -1,0 +1,31 @@
+using ZwSoft.ZwCAD.Runtime;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.WorkSpaceSet;
+using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
+
+namespace ZWCAD.Cylaria.PowerPlugin.Global
+{
+    /// <summary>
+    /// The plug-in's start: the host calls Initialize when it loads the plug-in and Terminate when it
+    /// unloads it, and runs one command method per job.
+    /// </summary>
+    public class PluginCommands : IExtensionApplication
+    {
+        public void Initialize()
+        {
+        }
+
+        public void Terminate()
+        {
+        }
+
+        /// <summary>工作空间设置</summary>
+        [CommandMethod("GZKJ")]
+        public void WorkSpaceSet()
+        {
+            using (WorkSpaceSetForm form = new WorkSpaceSetForm())
+            {
+                Application.ShowModalDialog(form);
+            }
+        }
+    }
+}
