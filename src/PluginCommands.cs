@@ -1,4 +1,5 @@
 using ZwSoft.ZwCAD.Runtime;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Login;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.WorkSpaceSet;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
@@ -23,6 +24,16 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
         public void WorkSpaceSet()
         {
             using (WorkSpaceSetForm form = new WorkSpaceSetForm())
+            {
+                Application.ShowModalDialog(form);
+            }
+        }
+
+        /// <summary>登录</summary>
+        [CommandMethod("DL")]
+        public void Login()
+        {
+            using (LoginForm form = new LoginForm())
             {
                 Application.ShowModalDialog(form);
             }

@@ -1,0 +1,14 @@
+// Replacement for the helper library's FileConvert, written from its callers: writes bytes to a file.
+using System.IO;
+
+namespace CKB.DotNet.CSharpLib.FileHandler
+{
+    public static class FileConvert
+    {
+        /// <summary>Writes the bytes to folder\fileName, replacing a file of that name.</summary>
+        public static void BytesToFile(byte[] bytes, string folderPath, string fileName)
+        {
+            File.WriteAllBytes(Path.Combine(folderPath, fileName), bytes);
+        }
+    }
+}
