@@ -17,7 +17,7 @@ namespace PowerPlugin.Tests
     /// </summary>
     public sealed class WebServiceFixture : IDisposable
     {
-        public static readonly string[] Nodes = { "WebServiceCommonSQLQuery", "CommonSQLExecute", "SummaryTableToDatabase",
+        private static readonly string[] Nodes = { "WebServiceCommonSQLQuery", "CommonSQLExecute", "SummaryTableToDatabase",
             "WebServiceUpload", "WebServicePM", "HistoryVersion", "DownLoad", "WebServicePrintStatus" };
         private readonly string database = Path.GetTempFileName();
         private readonly string xml = WebServiceConfig.GetWebServiceConfigFilePath();
