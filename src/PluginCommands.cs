@@ -1,4 +1,5 @@
 using ZwSoft.ZwCAD.Runtime;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.WorkSpaceSet;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
@@ -23,6 +24,16 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
         public void WorkSpaceSet()
         {
             using (WorkSpaceSetForm form = new WorkSpaceSetForm())
+            {
+                Application.ShowModalDialog(form);
+            }
+        }
+
+        /// <summary>图纸目录</summary>
+        [CommandMethod("TZML")]
+        public void DrawingList()
+        {
+            using (DrawingListForm form = new DrawingListForm())
             {
                 Application.ShowModalDialog(form);
             }

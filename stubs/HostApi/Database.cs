@@ -66,7 +66,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         IEnumerator IEnumerable.GetEnumerator() => ids.GetEnumerator();
     }
 
-    public class Database : IDisposable
+    public partial class Database : IDisposable
     {
         private readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
         internal long NextHandle = 1;

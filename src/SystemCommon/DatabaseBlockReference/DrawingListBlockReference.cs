@@ -1,6 +1,5 @@
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
-using CKB.DotNet.ZwCAD.CSharpLib.Acdb;
 using CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using CKB.DotNet.ZwCAD.CSharpLib.Block;
 

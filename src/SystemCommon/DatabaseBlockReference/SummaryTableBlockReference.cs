@@ -1,4 +1,3 @@
-using CKB.DotNet.ZwCAD.CSharpLib.Acdb;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 using CKB.DotNet.ZwCAD.CSharpLib.Block;

@@ -4,12 +4,12 @@ using CKB.DotNet.ZwCAD.CSharpLib.CadEditor;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using Attribute=ZwSoft.ZwCAD.DatabaseServices.Attribute;
 using System.Windows.Forms;
 using System.IO;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
 using ZwSoft.ZwCAD.ApplicationServices;
+using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
 {
@@ -39,7 +39,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
                     throw new Exception("模板文件夹不存在！");
                 }
 
-                PromptPointResult insertPoint = AcadEditorGet.GetPoint("\n请指定材料汇表插入点");
+                PromptPointResult insertPoint = AcadEditorGet.GetPoint("\n请指定图纸目录插入点");
                 if (insertPoint.Status != PromptStatus.OK)
                 {
                     throw new Exception("选取插入点不正确，请重新选取！");

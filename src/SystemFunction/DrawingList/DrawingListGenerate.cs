@@ -3,14 +3,11 @@ using CKB.DotNet.ZwCAD.CSharpLib.CadEditor;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using Attribute = ZwSoft.ZwCAD.DatabaseServices.Attribute;
 using System.Windows.Forms;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.TaskList;
 using System.IO;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
 {

@@ -1,7 +1,5 @@
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Drawing;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 using ZwSoft.ZwCAD.DatabaseServices;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.XData;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList

@@ -3,7 +3,6 @@ using CKB.DotNet.ZwCAD.CSharpLib.CadEditor;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using Attribute = ZwSoft.ZwCAD.DatabaseServices.Attribute;
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Types;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 

@@ -10,7 +10,7 @@ using CKB.DotNet.ZwCAD.CSharpLib.Block;
 using CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using CKB.DotNet.ZwCAD.CSharpLib.Extention;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using CKB.DotNet.CSharpLib.StringHandler;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.StringOperate;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
 {

@@ -3,15 +3,13 @@ using CKB.DotNet.ZwCAD.CSharpLib.CadEditor;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using Attribute = ZwSoft.ZwCAD.DatabaseServices.Attribute;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.TaskList;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm;
 using System.Windows.Forms;
 using System.IO;
 using ZwSoft.ZwCAD.ApplicationServices;
+using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList.FormLoadManager
 {

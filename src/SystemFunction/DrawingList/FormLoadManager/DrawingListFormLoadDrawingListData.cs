@@ -3,13 +3,11 @@ using CKB.DotNet.ZwCAD.CSharpLib.CadEditor;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using Attribute = ZwSoft.ZwCAD.DatabaseServices.Attribute;
 using CKB.DotNet.ZwCAD.CSharpLib.Block;
 using System.Windows.Forms;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.TaskList;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
 

@@ -3,7 +3,6 @@ using CKB.DotNet.ZwCAD.CSharpLib.CadEditor;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using Attribute = ZwSoft.ZwCAD.DatabaseServices.Attribute;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
 using System.Windows.Forms;

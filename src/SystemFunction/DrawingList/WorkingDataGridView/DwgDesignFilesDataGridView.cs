@@ -6,7 +6,6 @@ using System.Drawing;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
 using CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using CKB.DotNet.ZwCAD.CSharpLib.DwgFile;
-using CKB.DotNet.CSharpLib.StringHandler;
 using CKB.DotNet.ZwCAD.CSharpLib.Block;
 using CKB.DotNet.ZwCAD.CSharpLib.Extention;
 using CKB.DotNet.ZwCAD.CSharpLib.Symbol;
