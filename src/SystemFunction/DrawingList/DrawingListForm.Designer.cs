@@ -179,38 +179,6 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
             this.ResumeLayout(false);
 
         }
-
-        /// <summary>
-        /// 在表头第 column 组、第 row 行添加标签与文本框
-        /// </summary>
-        private System.Windows.Forms.TextBox AddHeaderTextBox(string name, string labelText, int column, int row)
-        {
-            System.Windows.Forms.Label label = new System.Windows.Forms.Label();
-            label.Anchor = System.Windows.Forms.AnchorStyles.Right;
-            label.AutoSize = true;
-            label.Text = labelText;
-            System.Windows.Forms.TextBox textBox = new System.Windows.Forms.TextBox();
-            textBox.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            textBox.Name = name;
-            this.tableLayoutPanel_Header.Controls.Add(label, column * 2, row);
-            this.tableLayoutPanel_Header.Controls.Add(textBox, column * 2 + 1, row);
-            return textBox;
-        }
-
-        /// <summary>
-        /// 在按钮栏第 column 列添加按钮
-        /// </summary>
-        private System.Windows.Forms.Button AddButton(string name, string text, int column)
-        {
-            System.Windows.Forms.Button button = new System.Windows.Forms.Button();
-            button.Dock = System.Windows.Forms.DockStyle.Fill;
-            button.Margin = new System.Windows.Forms.Padding(4);
-            button.Name = name;
-            button.Text = text;
-            button.UseVisualStyleBackColor = true;
-            this.tableLayoutPanel_Buttons.Controls.Add(button, column, 0);
-            return button;
-        }
         #endregion
         private System.Windows.Forms.TabControl tabControl_DrawingList;
         private System.Windows.Forms.TabPage tabPage_FileList;
