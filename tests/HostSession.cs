@@ -53,8 +53,15 @@ namespace PowerPlugin.Tests
 
         public Dialogs()
         {
+            DateTime started = DateTime.Now;
             timer.Tick += (sender, e) =>
             {
+                // A dialog nobody expected would hang the run: after a minute every open form is closed, so the test fails instead.
+                if (DateTime.Now - started > TimeSpan.FromMinutes(1))
+                {
+                    foreach (Form open in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) open.Close();
+                    return;
+                }
                 if (pending.Count == 0) return;
                 var next = pending[0];
                 Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && next.Key(f));
