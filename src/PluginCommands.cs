@@ -1,5 +1,7 @@
 using ZwSoft.ZwCAD.Runtime;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.BatchEntityMaterialBanding;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EntityMaterialBanding;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Login;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.WorkSpaceSet;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
@@ -14,10 +16,14 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
     {
         public void Initialize()
         {
+            EntityMaterialBandingContextMenu.Attach();
+            BatchEntityMaterialBandingContextMenu.Attach();
         }
 
         public void Terminate()
         {
+            EntityMaterialBandingContextMenu.Detach();
+            BatchEntityMaterialBandingContextMenu.Detach();
         }
 
         /// <summary>工作空间设置</summary>
@@ -38,6 +44,20 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
             {
                 Application.ShowModalDialog(form);
             }
+        }
+
+        /// <summary>绑定物料(一个实体)</summary>
+        [CommandMethod("BDWL", CommandFlags.UsePickSet)]
+        public void EntityMaterialBanding()
+        {
+            EntityMaterialBandingCommandExecute.ToAutoCad();
+        }
+
+        /// <summary>批量绑定物料</summary>
+        [CommandMethod("PLBDWL", CommandFlags.UsePickSet)]
+        public void BatchEntityMaterialBanding()
+        {
+            BatchEntityMaterialBandingCommandExecute.ToAutoCad();
         }
 
         /// <summary>图纸目录</summary>

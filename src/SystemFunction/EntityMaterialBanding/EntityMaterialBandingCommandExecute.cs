@@ -1,6 +1,5 @@
-using CKB.DotNet.CSharpLib.Common;
 using CKB.DotNet.ZwCAD.CSharpLib;
-using CKB.DotNet.ZwCAD.CSharpLib.EntityTypeTestHelper;
+using MessageForm = CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using System;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 using ZwSoft.ZwCAD.ApplicationServices;

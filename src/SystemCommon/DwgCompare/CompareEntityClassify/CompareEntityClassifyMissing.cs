@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ZwSoft.ZwCAD.DatabaseServices;
+using DataTable = System.Data.DataTable;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareEntityClassify
 {
