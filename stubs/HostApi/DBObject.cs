@@ -209,6 +209,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             RequireDatabase();
             ObjectId id = newValue.Database == null ? Database.AddObject(newValue, ObjectId) : newValue.ObjectId;
             newValue.OwnerHandle = Handle.Value;
+            // An object that the key held before is erased (it is replaced).
+            foreach (var old in Live.Where(p => string.Equals(p.Key, key, StringComparison.OrdinalIgnoreCase) && p.Value != id.Handle.Value).ToList()) Database.Find(old.Value).Erase();
             entries.RemoveAll(p => string.Equals(p.Key, key, StringComparison.OrdinalIgnoreCase));
             entries.Add(new KeyValuePair<string, long>(key, id.Handle.Value));
             return id;
