@@ -1,6 +1,7 @@
 using ZwSoft.ZwCAD.Runtime;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Login;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.WorkSpaceSet;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
@@ -45,6 +46,16 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
         public void DrawingList()
         {
             using (DrawingListForm form = new DrawingListForm())
+            {
+                Application.ShowModalDialog(form);
+            }
+        }
+
+        /// <summary>任务文件：设计图，分割DWG，打印PDF，下载DXF（关闭和打开图纸，故在会话中运行）</summary>
+        [CommandMethod("RWWJ", CommandFlags.Session)]
+        public void TaskFiles()
+        {
+            using (TaskFileForm form = new TaskFileForm())
             {
                 Application.ShowModalDialog(form);
             }

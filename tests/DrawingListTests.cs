@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
@@ -13,25 +12,8 @@ using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 namespace PowerPlugin.Tests
 {
     /// <summary>TZML on a drawing in an order folder of a temporary work folder.</summary>
-    public class DrawingListTests : IDisposable
+    public class DrawingListTests : OrderFolderTests
     {
-        private readonly string work = Path.Combine(Path.GetTempPath(), "tzml-" + Guid.NewGuid().ToString("N"));
-        private readonly string order;
-        private readonly string savedWorkSpaceSet = File.ReadAllText(WorkSpaceSetConfig.GetWorkSpaceSetConfigFilePath());
-
-        public DrawingListTests()
-        {
-            order = Path.Combine(work, "D001_P001_Z001_测试工程");
-            Directory.CreateDirectory(order);
-            WorkSpaceSetConfig.WriteWorkSpaceFolderPathXml(work);
-        }
-
-        public void Dispose()
-        {
-            File.WriteAllText(WorkSpaceSetConfig.GetWorkSpaceSetConfigFilePath(), savedWorkSpaceSet);
-            Directory.Delete(work, true);
-        }
-
         [Fact]
         public void TzmlGeneratesRowsFromTheDesignDrawingsWritesOneSheetAndReadsItBack()
         {

@@ -1,8 +1,9 @@
 // Stand-in for the maker's helper library (CKB), written from its callers: drawing files (opened
-// in the editor, or read into a side database and inserted as a block), on the host API. Not the
-// maker's code.
+// in the editor, read into a side database and inserted as a block, or written from a part of a
+// drawing), on the host API. Not the maker's code.
 using System.IO;
 using ZwSoft.ZwCAD.DatabaseServices;
+using ZwSoft.ZwCAD.Geometry;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace CKB.DotNet.ZwCAD.CSharpLib.DwgFile
@@ -18,6 +19,26 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.DwgFile
             {
                 source.ReadDwgFile(dwgFilePath, FileShare.Read, true, null);
                 return db.Insert(blockName, source, false);
+            }
+        }
+
+        /// <summary>Writes copies of the entities, with the blocks, layers, linetypes and applications they use, to a new drawing file.</summary>
+        public static void ObjectIdsSaveAsDwgFile(Database db, ObjectIdCollection objectIds, string dwgFilePath)
+        {
+            SaveAsDwgFile(db, objectIds, dwgFilePath, DwgVersion.AC1027);
+        }
+
+        /// <summary>The same, in the host's current drawing version.</summary>
+        public static void ObjectIdsSaveAsDwgFileForCurrentVersion(Database db, ObjectIdCollection objectIds, string dwgFilePath)
+        {
+            SaveAsDwgFile(db, objectIds, dwgFilePath, DwgVersion.Current);
+        }
+
+        private static void SaveAsDwgFile(Database db, ObjectIdCollection objectIds, string dwgFilePath, DwgVersion version)
+        {
+            using (Database target = db.Wblock(objectIds, Point3d.Origin))
+            {
+                target.SaveAs(dwgFilePath, version);
             }
         }
 

@@ -116,6 +116,8 @@ namespace ZwSoft.ZwCAD.ApplicationServices
         public string Name { get; internal set; }
         public Editor Editor { get; }
         public bool IsReadOnly { get; }
+        /// <summary>Whether the drawing has a file: opened from one or saved to one.</summary>
+        public bool IsNamedDrawing => Database.Filename.Length > 0;
         public bool IsActive => Application.DocumentManager.MdiActiveDocument == this;
         public TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentLock LockDocument() => new DocumentLock();

@@ -1,7 +1,9 @@
 // Stand-in for the CAD host's .NET API: Database.Insert, which defines a block from the model space
-// of another database (how a drawing file is inserted as a block). Not the host's code.
+// of another database (how a drawing file is inserted as a block), and Database.Wblock, which copies
+// entities into a new database (how a part of a drawing is written to its own file). Not the host's code.
 using System.Collections.Generic;
 using System.Linq;
+using ZwSoft.ZwCAD.Geometry;
 
 namespace ZwSoft.ZwCAD.DatabaseServices
 {
@@ -16,6 +18,19 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         /// </summary>
         public ObjectId Insert(string blockName, Database dataBase, bool preserveSourceDatabase) =>
             CopyBlock(dataBase, (BlockTableRecord)dataBase.Find(dataBase.ModelSpaceHandle), blockName, true);
+
+        /// <summary>
+        /// A new database whose model space holds copies of the given entities (an id given twice is
+        /// copied once), made as Insert makes them: with the blocks, layers, linetypes and registered
+        /// applications they use. The stand-in keeps no insertion base point, so basePoint is not kept.
+        /// </summary>
+        public Database Wblock(ObjectIdCollection outObjIds, Point3d basePoint)
+        {
+            var target = new Database(true, true);
+            var modelSpace = (BlockTableRecord)target.Find(target.ModelSpaceHandle);
+            foreach (ObjectId id in outObjIds.Distinct()) target.CopyEntity(this, (Entity)id.Resolve(), modelSpace);
+            return target;
+        }
 
         private ObjectId CopyBlock(Database source, BlockTableRecord from, string name, bool redefine)
         {
@@ -32,30 +47,33 @@ namespace ZwSoft.ZwCAD.DatabaseServices
                 block = new BlockTableRecord { Name = name, Origin = from.Origin };
                 blockTable.Add(block);
             }
-            foreach (Entity entity in from.Entities)
+            foreach (Entity entity in from.Entities) CopyEntity(source, entity, block);
+            return block.ObjectId;
+        }
+
+        /// <summary>Appends a copy of the source's entity to the block, a block reference with copies of its attributes and block.</summary>
+        private void CopyEntity(Database source, Entity entity, BlockTableRecord block)
+        {
+            var copy = (Entity)entity.Clone();
+            CopySymbols(source, entity);
+            if (entity is BlockReference reference)
             {
-                var copy = (Entity)entity.Clone();
-                CopySymbols(source, entity);
-                if (entity is BlockReference reference)
+                var referenceCopy = (BlockReference)copy;
+                var used = (BlockTableRecord)reference.BlockTableRecord.Resolve();
+                referenceCopy.BlockTableRecord = CopyBlock(source, used, used.Name, false);
+                referenceCopy.AttributeHandles = new List<long>();
+                block.AppendEntity(referenceCopy);
+                foreach (ObjectId attributeId in reference.AttributeCollection)
                 {
-                    var referenceCopy = (BlockReference)copy;
-                    var used = (BlockTableRecord)reference.BlockTableRecord.Resolve();
-                    referenceCopy.BlockTableRecord = CopyBlock(source, used, used.Name, false);
-                    referenceCopy.AttributeHandles = new List<long>();
-                    block.AppendEntity(referenceCopy);
-                    foreach (ObjectId attributeId in reference.AttributeCollection)
-                    {
-                        var attribute = (AttributeReference)attributeId.Resolve();
-                        CopySymbols(source, attribute);
-                        referenceCopy.AttributeCollection.AppendAttribute((AttributeReference)attribute.Clone());
-                    }
-                }
-                else
-                {
-                    block.AppendEntity(copy);
+                    var attribute = (AttributeReference)attributeId.Resolve();
+                    CopySymbols(source, attribute);
+                    referenceCopy.AttributeCollection.AppendAttribute((AttributeReference)attribute.Clone());
                 }
             }
-            return block.ObjectId;
+            else
+            {
+                block.AppendEntity(copy);
+            }
         }
 
         /// <summary>Adds the layer, linetype and registered applications the entity names, from the source, when this database lacks them.</summary>

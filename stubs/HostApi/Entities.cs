@@ -438,13 +438,58 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         }
     }
 
+    /// <summary>A page setup: what PlotSettingsValidator (Plotting.cs) set on it is kept as it was given.</summary>
     public class PlotSettings : DBObject
     {
         public PlotSettings(bool modelType) { ModelType = modelType; }
         internal PlotSettings() { }
         public bool ModelType { get; internal set; }
-        internal override void Save(XElement e) { base.Save(e); e.SetAttributeValue("modelType", ModelType); }
-        internal override void Load(XElement e) { base.Load(e); ModelType = (bool?)e.Attribute("modelType") ?? false; }
+        public string PlotConfigurationName { get; internal set; } = "None";
+        public string CanonicalMediaName { get; internal set; } = string.Empty;
+        public Extents2d PlotWindowArea { get; internal set; }
+        public PlotPaperUnit PlotPaperUnits { get; internal set; }
+        public PlotRotation PlotRotation { get; internal set; }
+        public bool UseStandardScale { get; internal set; }
+        public StdScaleType StdScaleType { get; internal set; }
+        public PlotType PlotType { get; internal set; }
+
+        /// <summary>Takes the other page setup's settings (a layout's, for one plot).</summary>
+        public void CopyFrom(PlotSettings other)
+        {
+            var e = new XElement("PlotSettings");
+            other.Save(e);
+            LoadSettings(e);
+        }
+
+        internal override void Save(XElement e)
+        {
+            base.Save(e);
+            e.SetAttributeValue("modelType", ModelType);
+            e.SetAttributeValue("device", PlotConfigurationName);
+            e.SetAttributeValue("media", CanonicalMediaName);
+            e.SetAttributeValue("window", DrawingFile.Format(PlotWindowArea.MinPoint) + ";" + DrawingFile.Format(PlotWindowArea.MaxPoint));
+            e.SetAttributeValue("units", PlotPaperUnits);
+            e.SetAttributeValue("rotation", PlotRotation);
+            e.SetAttributeValue("standardScale", UseStandardScale);
+            e.SetAttributeValue("scaleType", StdScaleType);
+            e.SetAttributeValue("plotType", PlotType);
+        }
+
+        internal override void Load(XElement e) { base.Load(e); LoadSettings(e); }
+
+        private void LoadSettings(XElement e)
+        {
+            ModelType = (bool?)e.Attribute("modelType") ?? false;
+            PlotConfigurationName = (string)e.Attribute("device") ?? "None";
+            CanonicalMediaName = (string)e.Attribute("media") ?? string.Empty;
+            string[] window = ((string)e.Attribute("window") ?? "0,0;0,0").Split(';');
+            PlotWindowArea = new Extents2d(DrawingFile.Point2(window[0]), DrawingFile.Point2(window[1]));
+            PlotPaperUnits = (PlotPaperUnit)Enum.Parse(typeof(PlotPaperUnit), (string)e.Attribute("units") ?? "Inches");
+            PlotRotation = (PlotRotation)Enum.Parse(typeof(PlotRotation), (string)e.Attribute("rotation") ?? "Degrees000");
+            UseStandardScale = (bool?)e.Attribute("standardScale") ?? false;
+            StdScaleType = (StdScaleType)Enum.Parse(typeof(StdScaleType), (string)e.Attribute("scaleType") ?? "ScaleToFit");
+            PlotType = (PlotType)Enum.Parse(typeof(PlotType), (string)e.Attribute("plotType") ?? "Display");
+        }
     }
 
     public class Layout : PlotSettings

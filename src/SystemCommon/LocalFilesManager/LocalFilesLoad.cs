@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
-using CKB.DotNet.CSharpLib.DateHandler;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalFilesManager
 {

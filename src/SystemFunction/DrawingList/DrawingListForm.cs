@@ -98,16 +98,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
         /// </summary>
         private TextBox AddHeaderTextBox(string name, string labelText, int column, int row)
         {
-            Label label = new Label();
-            label.Anchor = AnchorStyles.Right;
-            label.AutoSize = true;
-            label.Text = labelText;
-            TextBox textBox = new TextBox();
-            textBox.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            textBox.Name = name;
-            this.tableLayoutPanel_Header.Controls.Add(label, column * 2, row);
-            this.tableLayoutPanel_Header.Controls.Add(textBox, column * 2 + 1, row);
-            return textBox;
+            return TableLayoutPanelControls.AddLabeledTextBox(this.tableLayoutPanel_Header, name, labelText, column, row);
         }
 
         /// <summary>
@@ -115,14 +106,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
         /// </summary>
         private Button AddButton(string name, string text, int column)
         {
-            Button button = new Button();
-            button.Dock = DockStyle.Fill;
-            button.Margin = new Padding(4);
-            button.Name = name;
-            button.Text = text;
-            button.UseVisualStyleBackColor = true;
-            this.tableLayoutPanel_Buttons.Controls.Add(button, column, 0);
-            return button;
+            return TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, name, text, column);
         }
     }
 }

@@ -8,6 +8,7 @@ using System.IO;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
 {

@@ -9,10 +9,7 @@ using ZwSoft.ZwCAD.Geometry;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
 
-using CKB.DotNet.ZwCAD.CSharpLib.EntityManager;
-
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.BlockReferenceManager;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.FileDialogHandler;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGSplitManager
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 
 using CKB.DotNet.ZwCAD.CSharpLib.CadPloter;
-using CKB.DotNet.ZwCAD.CSharpLib.Systems;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.FlagManager;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;

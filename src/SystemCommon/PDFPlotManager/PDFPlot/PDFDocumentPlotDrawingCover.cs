@@ -4,11 +4,6 @@ using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 
-using CKB.DotNet.ZwCAD.CSharpLib.EntityPoint;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityExtension;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityPoint;
-
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.SystemTool;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWindow;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 

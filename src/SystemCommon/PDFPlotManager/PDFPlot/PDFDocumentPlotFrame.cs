@@ -4,11 +4,6 @@ using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 
-using CKB.DotNet.ZwCAD.CSharpLib.EntityPoint;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityExtension;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityPoint;
-
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.SystemTool;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWindow;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 
@@ -27,8 +22,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlot
         /// <param name="docFolderPath">文档文件夹路径</param>
         public static void ToPlot(Transaction trans, Document doc, Layout myLayout, ObjectId frameId, string docFolderPath)
         {
-            // Only drawing frames and summary tables are plotted here. Covers and drawing lists
-            // have their own plot classes that are not called from this dispatcher.
+            // Drawing frames, summary tables, drawing lists and covers each go to their own plot
+            // class; any other entity is skipped.
             try
             {
                 //如果是图框
@@ -42,6 +37,16 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlot
                 {
                     //打印材料清册
                     PDFDocumentPlotSummaryTable.ToPlot(trans, doc, myLayout, frameId, docFolderPath); 
+                }
+                //如果是图纸目录
+                else if (BlockReferenceType.IsDrawingListBlockRef(trans, frameId))
+                {
+                    PDFDocumentPlotDrawingList.ToPlot(trans, doc, myLayout, frameId, docFolderPath);
+                }
+                //如果是图纸封面
+                else if (BlockReferenceType.IsDrawingCoverBlockRef(trans, frameId))
+                {
+                    PDFDocumentPlotDrawingCover.ToPlot(trans, doc, myLayout, frameId, docFolderPath);
                 }
             }
             catch (Exception ex)

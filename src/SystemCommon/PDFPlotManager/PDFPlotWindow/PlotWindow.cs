@@ -9,17 +9,8 @@ using ZwSoft.ZwCAD.PlottingServices;
 using CKB.DotNet.CSharpLib;
 using CKB.DotNet.ZwCAD.CSharpLib.Plot;
 using CKB.DotNet.ZwCAD.CSharpLib.CadDocument;
-using CKB.DotNet.ZwCAD.CSharpLib.ColorDictionary;
-using CKB.DotNet.ZwCAD.CSharpLib.CadLayoutTab;
-using CKB.DotNet.ZwCAD.CSharpLib.TypedValueList;
 using CKB.DotNet.ZwCAD.CSharpLib.CadCoordinate;
-using CKB.DotNet.ZwCAD.CSharpLib.EntityPoint;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntitySelection;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityCollect;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityExtension;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityGeometry;
 
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.CoordinateSystem;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 
 
@@ -85,8 +76,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWi
                             //设置进度对话框基本信息
                             plotProgressDialog.set_PlotMsgString(PlotMessageIndex.DialogTitle, "打印进度");
                             plotProgressDialog.set_PlotMsgString(PlotMessageIndex.CancelJobButtonMessage, "取消打印");
-                            // The cancel-sheet button text is set to the progress title string.
-                            plotProgressDialog.set_PlotMsgString(PlotMessageIndex.CancelSheetButtonMessage, "打印进度");
+                            // The cancel-sheet button gets its own label, beside the cancel-job one.
+                            plotProgressDialog.set_PlotMsgString(PlotMessageIndex.CancelSheetButtonMessage, "取消图纸");
                             plotProgressDialog.LowerPlotProgressRange = 0;
                             plotProgressDialog.UpperPlotProgressRange = 100;
                             plotProgressDialog.PlotProgressPos = 0;
@@ -264,9 +255,6 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWi
                 Point3d rightTopPoint3d = myPlotWindowInfo.RightTopPoint3d;
                 double mySelectionRangeWidth = Math.Abs(rightTopPoint3d.X - leftBottomPoint3d.X);
                 double mySelectionRangeHeight = Math.Abs(rightTopPoint3d.Y - leftBottomPoint3d.Y);
-                // These message boxes block the plot for each frame until the user dismisses them.
-                MessageBox.Show("左下角坐标:" + leftBottomPoint3d.ToString() + ",右上角坐标:" + rightTopPoint3d.ToString());
-                MessageBox.Show(mySelectionRangeWidth.ToString() + "×" + mySelectionRangeHeight.ToString());
 
                 //读取PDFPloterConfig.xml配置文件中的规格和名称信息
                 string designRigorName = PDFPloterConfig.ReadCanonicalMediaNameFromXmlFile(mySelectionRangeWidth, mySelectionRangeHeight, 2);

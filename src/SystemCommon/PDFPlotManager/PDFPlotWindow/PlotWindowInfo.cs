@@ -7,17 +7,7 @@ using ZwSoft.ZwCAD.ApplicationServices;
 using CKB.DotNet.CSharpLib;
 using CKB.DotNet.ZwCAD.CSharpLib.Plot;
 using CKB.DotNet.ZwCAD.CSharpLib.CadDocument;
-using CKB.DotNet.ZwCAD.CSharpLib.ColorDictionary;
-using CKB.DotNet.ZwCAD.CSharpLib.CadLayoutTab;
-using CKB.DotNet.ZwCAD.CSharpLib.TypedValueList;
 using CKB.DotNet.ZwCAD.CSharpLib.CadCoordinate;
-using CKB.DotNet.ZwCAD.CSharpLib.EntityPoint;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntitySelection;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityCollect;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityExtension;
-using CKB.DotNet.ZwCAD.CSharpLib.CadEntityGeometry;
-
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.CoordinateSystem;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWindow
 {

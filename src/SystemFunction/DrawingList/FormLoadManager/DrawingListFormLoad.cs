@@ -6,6 +6,7 @@ using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DatabaseBlockReference;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm;
 using System.Windows.Forms;
 using System.IO;
 using ZwSoft.ZwCAD.ApplicationServices;
