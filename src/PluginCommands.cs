@@ -1,5 +1,10 @@
+using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Runtime;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.CompanyLogo;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Gallery;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Login;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.WorkSpaceSet;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
@@ -48,6 +53,24 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
             {
                 Application.ShowModalDialog(form);
             }
+        }
+
+        /// <summary>图库</summary>
+        [CommandMethod("TK")]
+        public void Gallery()
+        {
+            GalleryPaletteSet.AddPaletteSet();
+        }
+
+        /// <summary>公司图标：放到每个图框和材料汇总表的公司图标处</summary>
+        [CommandMethod("GSTB")]
+        public void AddCompanyLogo()
+        {
+            Database db = Application.DocumentManager.MdiActiveDocument.Database;
+            ObjectIdCollection drawingFrameBlockRefIds = FindBlockReferencesInDatabase.ByDatabase(db, "标准图框", "DrawingFrame");
+            ObjectIdCollection summaryTableBlockRefIds = FindBlockReferencesInDatabase.ByDatabase(db, "材料汇总表", "SummaryTable");
+            CompanyLogo companyLogo = new CompanyLogo(CompanyLogoConfig.GetCompanyLogoFolderPath(), CompanyLogoConfig.ReadActiveCompanyLogo());
+            companyLogo.AddLogoToDatabase(db, drawingFrameBlockRefIds, summaryTableBlockRefIds);
         }
     }
 }

@@ -12,5 +12,15 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.Block
             BlockTable blockTable = (BlockTable)trans.GetObject(db.BlockTableId, OpenMode.ForRead);
             return blockTable.Has(blockName) ? blockTable[blockName] : ObjectId.Null;
         }
+
+        public static ObjectId BlockExists(Database db, string blockName)
+        {
+            using (Transaction trans = db.TransactionManager.StartTransaction())
+            {
+                ObjectId blockId = BlockExists(trans, db, blockName);
+                trans.Commit();
+                return blockId;
+            }
+        }
     }
 }

@@ -13,5 +13,15 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.CadEntity
                 trans.GetObject(id, OpenMode.ForWrite).Erase();
             }
         }
+
+        /// <summary>The same in a transaction of its own.</summary>
+        public static void DeleteEntitysInDatabase(Database db, ObjectIdCollection ids)
+        {
+            using (Transaction trans = db.TransactionManager.StartTransaction())
+            {
+                DeleteEntitysInDatabase(trans, db, ids);
+                trans.Commit();
+            }
+        }
     }
 }

@@ -17,5 +17,15 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.Symbol
             layerTable.Add(layer);
             trans.AddNewlyCreatedDBObject(layer, true);
         }
+
+        /// <summary>The same in a transaction of its own.</summary>
+        public static void CreateNewLayer(Database db, string layerName)
+        {
+            using (Transaction trans = db.TransactionManager.StartTransaction())
+            {
+                CreateNewLayer(trans, db, layerName);
+                trans.Commit();
+            }
+        }
     }
 }

@@ -32,5 +32,9 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.Extention
 
         public static bool ContainsXData(Transaction trans, ObjectId id, string regAppName, string value) =>
             ContainsXData(trans.GetObject(id, OpenMode.ForRead), regAppName, value);
+
+        /// <summary>SetXData as an extension of the entity.</summary>
+        public static void SetXData(this Entity entity, Transaction trans, Database db, string regAppName, string value) =>
+            SetXData(trans, db, entity, regAppName, value);
     }
 }

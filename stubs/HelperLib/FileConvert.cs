@@ -10,5 +10,11 @@ namespace CKB.DotNet.CSharpLib.FileHandler
         {
             File.WriteAllBytes(Path.Combine(folderPath, fileName), bytes);
         }
+
+        /// <summary>Writes the bytes to folder\name+extension (the extension with its dot), replacing a file of that name.</summary>
+        public static void BytesToFile(byte[] bytes, string folderPath, string fileNameWithoutExtension, string extension)
+        {
+            BytesToFile(bytes, folderPath, fileNameWithoutExtension + extension);
+        }
     }
 }

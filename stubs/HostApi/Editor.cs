@@ -134,7 +134,7 @@ namespace ZwSoft.ZwCAD.EditorInput
             patterns.Split(',').Any(p => Regex.IsMatch(text, "^" + Regex.Escape(p.Trim()).Replace("\\*", ".*").Replace("\\?", ".") + "$", RegexOptions.IgnoreCase));
     }
 
-    public class Editor
+    public partial class Editor
     {
         internal Editor(Document document) { Document = document; }
         public Document Document { get; }

@@ -3,8 +3,6 @@ using System.Xml;
 using System.IO;
 using System.Windows.Forms;
 
-using CKB.DotNet.CSharpLib.XmlDocumentHandler;
-
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem
 {
     /// <summary>

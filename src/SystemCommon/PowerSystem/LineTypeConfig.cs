@@ -1,5 +1,3 @@
-using CKB.DotNet.CSharpLib.TextFileHandler;
-
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem
 {
     /// <summary>

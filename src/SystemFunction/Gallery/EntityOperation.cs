@@ -13,7 +13,6 @@ using CKB.DotNet.ZwCAD.CSharpLib.Symbol;
 using CKB.DotNet.ZwCAD.CSharpLib.DwgFile;
 using CKB.DotNet.ZwCAD.CSharpLib.CadJig;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
-using CKB.DotNet.ZwCAD.CSharpLib.Conversion;
 using CKB.DotNet.ZwCAD.CSharpLib.Extention;
 using CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using CKB.DotNet.ZwCAD.CSharpLib.Block;

@@ -16,12 +16,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Gallery
             ps.DockEnabled = DockSides.Left | DockSides.Right;
             ps.Size = new System.Drawing.Size(1000, 1000);
             ps.MinimumSize = new System.Drawing.Size(500, 500);
-            // Each assignment replaces the last one, so only ShowCloseButton is in effect.
-            ps.Style = PaletteSetStyles.ShowTabForSingle;
-            ps.Style = PaletteSetStyles.NameEditable;
-            ps.Style = PaletteSetStyles.ShowAutoHideButton;
-            ps.Style = PaletteSetStyles.ShowPropertiesMenu;
-            ps.Style = PaletteSetStyles.ShowCloseButton;
+            // The styles are flags, combined in one assignment so that all five are in effect.
+            ps.Style = PaletteSetStyles.ShowTabForSingle | PaletteSetStyles.NameEditable | PaletteSetStyles.ShowAutoHideButton |
+                PaletteSetStyles.ShowPropertiesMenu | PaletteSetStyles.ShowCloseButton;
             ps.Add("规划设计图库", galleryUserControl);
         }
     }

@@ -1,6 +1,7 @@
 using CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 
@@ -17,9 +18,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Gallery
             imageList_Cylaria_TreeView.ImageSize = new System.Drawing.Size(16, 16);
             imageList_Cylaria_TreeView.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
             string path = IconsConfig.GetTreeViewNodeIconFilePath();
-            // Image.FromFile keeps the file open while the image is alive. Nothing here catches
+            // The icon is read through a stream, so the file is not kept open. Nothing here catches
             // its exceptions, so they escape the constructor.
-            imageList_Cylaria_TreeView.Images.Add(Image.FromFile(path));
+            imageList_Cylaria_TreeView.Images.Add(Image.FromStream(new MemoryStream(File.ReadAllBytes(path))));
 
             treeView_Gallery.Scrollable = true; // 是否显示滚动条
             treeView_Gallery.ShowLines = true;//每项前是否显示连线

@@ -20,8 +20,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Gallery
         public static void PopulateListView(string entityTypeId, ListView lvDest, string imgSaveToFolderPath)
         {
             DataTable entityListViewDataTable = GetListViewDataTable(entityTypeId);
-            // When the image folder is missing or the query returns null or no rows, the list is
-            // left as it was and not cleared.
+            // The list is cleared first, so a category without symbols (or whose query failed)
+            // shows an empty list; when the image folder is missing nothing is added.
+            lvDest.Items.Clear();
             if (Directory.Exists(imgSaveToFolderPath))
             {
                 if (entityListViewDataTable != null && entityListViewDataTable.Rows.Count != 0)
@@ -29,18 +30,18 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Gallery
                     lvDest.View = View.LargeIcon;
                     ImageList imgs = new ImageList();
                     imgs.Images.Clear();
-                    lvDest.Items.Clear();
                     foreach (DataRow row in entityListViewDataTable.Rows)
                     {
                         string entityId = row["entity_id"].ToString();
                         string entityName = row["entity_name"].ToString();
                         string fileGuid = row["file_guid"].ToString();
                         // The thumbnail is written to disk as <file_guid>.bmp and then read back
-                        // from that same path. Its ImageKey is that guid.
+                        // from that same path through a stream, so the file is not kept open. Its
+                        // ImageKey is that guid.
                         string imgPath = imgSaveToFolderPath + "\\" + fileGuid + ".bmp";
                         byte[] fileByte = (byte[])row["file_content"];
                         FileConvert.BytesToFile(fileByte, imgSaveToFolderPath, fileGuid, ".bmp");
-                        Image image = Image.FromFile(imgPath);
+                        Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(imgPath)));
                         // Every image is scaled to 256x141 pixels. The size is set before any
                         // image is added, and the same list is reassigned on every row.
                         imgs.ImageSize = new Size(256, 141);
