@@ -1,8 +1,10 @@
 using ZwSoft.ZwCAD.Runtime;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.BatchEntityMaterialBanding;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EditSummaryTable;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EntityMaterialBanding;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Login;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.WorkSpaceSet;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
@@ -18,12 +20,14 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
         {
             EntityMaterialBandingContextMenu.Attach();
             BatchEntityMaterialBandingContextMenu.Attach();
+            EditSummaryTableContextMenu.Attach();
         }
 
         public void Terminate()
         {
             EntityMaterialBandingContextMenu.Detach();
             BatchEntityMaterialBandingContextMenu.Detach();
+            EditSummaryTableContextMenu.Detach();
         }
 
         /// <summary>工作空间设置</summary>
@@ -58,6 +62,23 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
         public void BatchEntityMaterialBanding()
         {
             BatchEntityMaterialBandingCommandExecute.ToAutoCad();
+        }
+
+        /// <summary>材料清册</summary>
+        [CommandMethod("CLQC")]
+        public void SummaryMaterialTable()
+        {
+            using (SummaryMaterialTableForm form = new SummaryMaterialTableForm())
+            {
+                Application.ShowModalDialog(form);
+            }
+        }
+
+        /// <summary>编辑材料清册</summary>
+        [CommandMethod("BJCLQC", CommandFlags.UsePickSet)]
+        public void EditSummaryTable()
+        {
+            EditSummaryTableCommandExecute.ToAutoCad();
         }
 
         /// <summary>图纸目录</summary>

@@ -177,7 +177,7 @@ namespace PowerPlugin.Tests
         }
 
         /// <summary>Searches the category with empty filters, selects the rows with these codes and confirms.</summary>
-        private static void Pick(MaterialSearchingForm f, string category, params string[] codes)
+        internal static void Pick(MaterialSearchingForm f, string category, params string[] codes)
         {
             Search(f, category);
             DataGridView grid = Dialogs.Find<DataGridView>(f, "dataGridView_Material");

@@ -45,6 +45,9 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.Block
         public static void SetTagValue(Transaction trans, ObjectId blkRefId, string tag, string value) =>
             SetTagValue(trans, (BlockReference)trans.GetObject(blkRefId, OpenMode.ForRead), tag, value);
 
+        /// <summary>Whether the reference has an attribute with this tag.</summary>
+        public static bool HasTag(Transaction trans, BlockReference blkRef, string tag) => FindAttribute(trans, blkRef, tag) != null;
+
         /// <summary>Where the attribute with this tag is anchored (its position when left aligned); the origin when there is none.</summary>
         public static Point3d GetTagAlignmentPoint(Transaction trans, ObjectId blkRefId, string tag)
         {

@@ -117,13 +117,13 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EditSummaryTable
                 foreach (DataGridViewRow dgvr in dgv.Rows)
                 {
                     order++;
-                    // A null cell throws here. Rows loaded by SummaryTableReferenceToDataGridView
-                    // always have a value in every cell.
+                    // A null cell throws here, except the count: InsertRow and DeleteRow leave it
+                    // null, and it is written as empty text.
                     string my_m_code = dgvr.Cells["my_m_code"].Value.ToString();
                     string my_m_name = dgvr.Cells["my_m_name"].Value.ToString();
                     string my_m_desc = dgvr.Cells["my_m_desc"].Value.ToString();
                     string my_m_unit_name = dgvr.Cells["my_m_unit_name"].Value.ToString();
-                    string my_count = dgvr.Cells["my_count"].Value.ToString();
+                    string my_count = Convert.ToString(dgvr.Cells["my_count"].Value);
                     string my_m_remark = dgvr.Cells["my_m_remark"].Value.ToString();
 
                     AcadBlockWithAttributes.SetTagValue(trans, blockRef, order.ToString() + "-" + "1", my_m_code);

@@ -57,7 +57,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable
 
                 #endregion
 
-                DataTable dtSearchValues = WebServiceInvoke.WebServiceSQLQuery.BySQLQueryAndParameters(sqlExecuteString, sqlQueryParameterDataSet);
+                DataTable dtSearchValues = SystemCommon.WebServiceInvoke.WebServiceSQLQuery.BySQLQueryAndParameters(sqlExecuteString, sqlQueryParameterDataSet);
 
                 return dtSearchValues;
             }

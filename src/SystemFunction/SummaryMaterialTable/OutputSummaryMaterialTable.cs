@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using CKB.DotNet.ZwCAD.CSharpLib.CadEntity;
 using CKB.DotNet.ZwCAD.CSharpLib.Extention;
 using CKB.DotNet.ZwCAD.CSharpLib.Symbol;
-using CKB.DotNet.CSharpLib.StringHandler;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.StringOperate;
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable
 {
     /// <summary>

@@ -2,6 +2,7 @@ using ZwSoft.ZwCAD.DatabaseServices;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Data;
+using DataTable = System.Data.DataTable;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 using CKB.DotNet.CSharpLib.WebServiceHandler;
 
