@@ -1,4 +1,5 @@
 using ZwSoft.ZwCAD.Runtime;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.BatchEntityMaterialBanding;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EntityMaterialBanding;
@@ -76,6 +77,16 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
         public void TaskFiles()
         {
             using (TaskFileForm form = new TaskFileForm())
+            {
+                Application.ShowModalDialog(form);
+            }
+        }
+
+        /// <summary>图纸比较：下载历史版本，比较图纸，转换PDF，上传比较结果（关闭和打开图纸，故在会话中运行）</summary>
+        [CommandMethod("TZBJ", CommandFlags.Session)]
+        public void DrawingCompare()
+        {
+            using (DwgCompareForm form = new DwgCompareForm())
             {
                 Application.ShowModalDialog(form);
             }

@@ -10,16 +10,23 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction
         /// </summary>
         public static TextBox AddLabeledTextBox(TableLayoutPanel panel, string name, string labelText, int column, int row)
         {
+            return AddLabeledControl(panel, new TextBox(), name, labelText, column, row);
+        }
+
+        /// <summary>
+        /// 在表格布局第 column 组、第 row 行添加标签与控件
+        /// </summary>
+        public static T AddLabeledControl<T>(TableLayoutPanel panel, T control, string name, string labelText, int column, int row) where T : Control
+        {
             Label label = new Label();
             label.Anchor = AnchorStyles.Right;
             label.AutoSize = true;
             label.Text = labelText;
-            TextBox textBox = new TextBox();
-            textBox.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            textBox.Name = name;
+            control.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+            control.Name = name;
             panel.Controls.Add(label, column * 2, row);
-            panel.Controls.Add(textBox, column * 2 + 1, row);
-            return textBox;
+            panel.Controls.Add(control, column * 2 + 1, row);
+            return control;
         }
 
         /// <summary>

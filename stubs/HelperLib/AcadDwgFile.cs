@@ -1,6 +1,7 @@
 // Stand-in for the maker's helper library (CKB), written from its callers: drawing files (opened
-// in the editor, read into a side database and inserted as a block, or written from a part of a
+// in the editor, read into a side database, inserted as a block, or written from a part of a
 // drawing), on the host API. Not the maker's code.
+using System;
 using System.IO;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
@@ -39,6 +40,22 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.DwgFile
             using (Database target = db.Wblock(objectIds, Point3d.Origin))
             {
                 target.SaveAs(dwgFilePath, version);
+            }
+        }
+
+        /// <summary>Reads the drawing file into a side database that the caller owns; null when it cannot be read.</summary>
+        public static Database GetDwgFileAsDatabase(string dwgFilePath)
+        {
+            Database db = new Database(false, true);
+            try
+            {
+                db.ReadDwgFile(dwgFilePath, FileShare.Read, true, null);
+                return db;
+            }
+            catch (Exception)
+            {
+                db.Dispose();
+                return null;
             }
         }
 

@@ -1,4 +1,5 @@
-// Replacement for the helper library's FileConvert, written from its callers: writes bytes to a file.
+// Replacement for the helper library's FileConvert, written from its callers: writes bytes to a file and
+// reads a file's bytes.
 using System.IO;
 
 namespace CKB.DotNet.CSharpLib.FileHandler
@@ -9,6 +10,12 @@ namespace CKB.DotNet.CSharpLib.FileHandler
         public static void BytesToFile(byte[] bytes, string folderPath, string fileName)
         {
             File.WriteAllBytes(Path.Combine(folderPath, fileName), bytes);
+        }
+
+        /// <summary>The file's bytes; null when there is no such file (an empty path included).</summary>
+        public static byte[] File2Bytes(string filePath)
+        {
+            return File.Exists(filePath) ? File.ReadAllBytes(filePath) : null;
         }
     }
 }

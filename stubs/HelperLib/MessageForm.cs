@@ -1,5 +1,5 @@
 // Stand-in for the maker's helper library (CKB), written from its callers: the message forms
-// (information, warning), each a small modal window with the text and an OK button. Not the
+// (information, warning, error), each a small modal window with the text and an OK button. Not the
 // maker's code.
 using System.Drawing;
 using System.Windows.Forms;
@@ -14,6 +14,11 @@ namespace CKB.DotNet.ZwCAD.CSharpLib.MessageForm
     public static class WarningForm
     {
         public static void Show(string message) { MessageWindow.Show("警告", message); }
+    }
+
+    public static class ErrorForm
+    {
+        public static void Show(string message) { MessageWindow.Show("错误", message); }
     }
 
     internal static class MessageWindow

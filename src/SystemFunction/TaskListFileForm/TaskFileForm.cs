@@ -10,7 +10,6 @@ using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlot;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList.WorkingDataGridView;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DataGridViewManager;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.WebServiceManager;
-using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm
 {
@@ -50,32 +49,32 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm
             PDFSplitFilesDataGridView.IntializeDataGridView(this.dataGridView_PdfSplitFiles);
 
             this.Load += new EventHandler(TaskFileForm_Load);
-            this.button_AddDwg.Click += (sender, e) => this.Operate("添加设计图出错！", () =>
+            this.button_AddDwg.Click += (sender, e) => OrderFormHelper.Operate("添加设计图出错！", () =>
             {
                 this.DesignFileManager().AddToFolder();
                 this.FilesLoad().ToDataGridViewDesignFiles(this.dataGridView_DwgDesignFiles);
             });
-            this.button_NewDwg.Click += (sender, e) => this.Operate("新建设计图出错！", () =>
+            this.button_NewDwg.Click += (sender, e) => OrderFormHelper.Operate("新建设计图出错！", () =>
             {
                 this.DesignFileManager().CreateNewDwgToFolder(this.textBox_NewFileName.Text);
                 this.FilesLoad().ToDataGridViewDesignFiles(this.dataGridView_DwgDesignFiles);
             });
-            this.button_RemoveDwg.Click += (sender, e) => this.Operate("移除设计图出错！", () =>
+            this.button_RemoveDwg.Click += (sender, e) => OrderFormHelper.Operate("移除设计图出错！", () =>
                 this.DesignFileManager().RemoveDwgDesignInFolder(this.dataGridView_DwgDesignFiles, this.dataGridView_DwgSplitFiles));
-            this.button_SplitDwg.Click += (sender, e) => this.Operate("分割设计图出错！", () =>
+            this.button_SplitDwg.Click += (sender, e) => OrderFormHelper.Operate("分割设计图出错！", () =>
             {
                 new DwgDocumentDesignSplit(this.textBox_DanJuBianHao.Text, this.textBox_XiangMuBianHao.Text, this.textBox_XiangMuZhangHao.Text, this.textBox_XiangMuMingCheng.Text,
                     LocalDataGridViewFilesList.GetFilesListFromDataGridViewOfDwgDesign(this.dataGridView_DwgDesignFiles)).StartSplit();
                 this.FilesLoad().ToDataGridViewDwgSplitFiles(this.dataGridView_DwgSplitFiles);
             });
-            this.button_PlotPdf.Click += (sender, e) => this.Operate("打印PDF出错！", () =>
+            this.button_PlotPdf.Click += (sender, e) => OrderFormHelper.Operate("打印PDF出错！", () =>
             {
                 new PDFDesignPlot(this.textBox_DanJuBianHao.Text, this.textBox_XiangMuBianHao.Text, this.textBox_XiangMuZhangHao.Text, this.textBox_XiangMuMingCheng.Text,
                     LocalDataGridViewFilesList.GetFilesListFromDataGridViewOfDwgDesign(this.dataGridView_DwgDesignFiles)).ToPlot();
                 this.FilesLoad().ToDataGridViewPdfPlotFiles(this.dataGridView_PdfSplitFiles);
                 UpdatePrintStatusHelper.UpdatePrintStatus(this.textBox_DanJuBianHao.Text);
             });
-            this.button_DownloadDxf.Click += (sender, e) => this.Operate("下载DXF文件出错！", () =>
+            this.button_DownloadDxf.Click += (sender, e) => OrderFormHelper.Operate("下载DXF文件出错！", () =>
             {
                 LocalTaskListFolder folder = new LocalTaskListFolder(this.textBox_DanJuBianHao.Text, this.textBox_XiangMuBianHao.Text, this.textBox_XiangMuZhangHao.Text, this.textBox_XiangMuMingCheng.Text);
                 DXFDownloadHelper.GetModifiedDesignDxfFile(this.textBox_DanJuBianHao.Text, folder.GetDanJuFolderPath());
@@ -88,15 +87,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm
         {
             try
             {
-                string danJuBianHao, xiangMuBianHao, xiangMuZhangHao, xiangMuMingCheng;
-                string taskListFolderName = LocalTaskListHelper.GetTaskListFolderName(Application.DocumentManager.MdiActiveDocument);
-                LocalTaskListHelper.SplitTaskListFolderName(taskListFolderName, out danJuBianHao, out xiangMuBianHao, out xiangMuZhangHao, out xiangMuMingCheng);
-                this.textBox_DanJuBianHao.Text = danJuBianHao;
-                this.textBox_XiangMuBianHao.Text = xiangMuBianHao;
-                this.textBox_XiangMuZhangHao.Text = xiangMuZhangHao;
-                this.textBox_XiangMuMingCheng.Text = xiangMuMingCheng;
+                OrderFormHelper.FillFromActiveDrawing(this.textBox_DanJuBianHao, this.textBox_XiangMuBianHao, this.textBox_XiangMuZhangHao, this.textBox_XiangMuMingCheng);
 
-                bool known = LocalTaskListDatabase.GetTaskListFromDatabase(danJuBianHao, xiangMuBianHao, xiangMuZhangHao, xiangMuMingCheng);
+                bool known = LocalTaskListDatabase.GetTaskListFromDatabase(this.textBox_DanJuBianHao.Text, this.textBox_XiangMuBianHao.Text, this.textBox_XiangMuZhangHao.Text, this.textBox_XiangMuMingCheng.Text);
                 this.Text = "任务文件 - " + (known ? "服务器上有该单据" : "服务器上没有该单据");
 
                 LocalFilesLoad filesLoad = this.FilesLoad();
@@ -123,19 +116,6 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm
             return new DwgDesignFileManager(this.textBox_DanJuBianHao.Text, this.textBox_XiangMuBianHao.Text, this.textBox_XiangMuZhangHao.Text, this.textBox_XiangMuMingCheng.Text);
         }
 
-        /// <summary> 执行一步操作，出错时提示 </summary>
-        private void Operate(string error, Action operate)
-        {
-            try
-            {
-                operate();
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show(error + "\n" + ex.Message);
-            }
-        }
-
         #region << ======== 窗体设计 ======== >>
 
         private void InitializeComponent()
@@ -152,20 +132,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm
             // 
             // tableLayoutPanel_Header：单据编号，项目编号，项目账号，项目名称
             // 
-            this.tableLayoutPanel_Header.ColumnCount = 8;
-            for (int i = 0; i < 4; i++)
-            {
-                this.tableLayoutPanel_Header.ColumnStyles.Add(new ColumnStyle());
-                this.tableLayoutPanel_Header.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
-            }
-            this.tableLayoutPanel_Header.Dock = DockStyle.Fill;
-            this.tableLayoutPanel_Header.Name = "tableLayoutPanel_Header";
-            this.tableLayoutPanel_Header.RowCount = 1;
-            this.tableLayoutPanel_Header.RowStyles.Add(new RowStyle(SizeType.Absolute, 40F));
-            this.textBox_DanJuBianHao = TableLayoutPanelControls.AddLabeledTextBox(this.tableLayoutPanel_Header, "textBox_DanJuBianHao", "单据编号", 0, 0);
-            this.textBox_XiangMuBianHao = TableLayoutPanelControls.AddLabeledTextBox(this.tableLayoutPanel_Header, "textBox_XiangMuBianHao", "项目编号", 1, 0);
-            this.textBox_XiangMuZhangHao = TableLayoutPanelControls.AddLabeledTextBox(this.tableLayoutPanel_Header, "textBox_XiangMuZhangHao", "项目账号", 2, 0);
-            this.textBox_XiangMuMingCheng = TableLayoutPanelControls.AddLabeledTextBox(this.tableLayoutPanel_Header, "textBox_XiangMuMingCheng", "项目名称", 3, 0);
+            OrderFormHelper.AddOrderTextBoxes(this.tableLayoutPanel_Header, 0,
+                out this.textBox_DanJuBianHao, out this.textBox_XiangMuBianHao, out this.textBox_XiangMuZhangHao, out this.textBox_XiangMuMingCheng);
             // 
             // tabControl_Files
             // 

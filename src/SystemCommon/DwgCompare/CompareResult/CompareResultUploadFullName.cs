@@ -3,7 +3,6 @@ using System;
 using System.Windows.Forms;
 
 using CKB.DotNet.CSharpLib.FileHandler;
-using CKB.DotNet.ZwCAD.CSharpLib.FormHandler;
 using CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 
 
@@ -13,6 +12,7 @@ using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 using System.ComponentModel;
+using DataTable = System.Data.DataTable;
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
 {
     /// <summary>

@@ -1,14 +1,8 @@
 using System;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.GlobalData;
 using System.Collections.Generic;
 using System.IO;
-using CKhelp;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
-using ZWCAD.Cylaria.PowerPlugin.Global.Framework.Class.LocalTaskClass;
-using Framework.Class.CompareClass;
-using Framework.Delegat;
 using System.Windows.Forms;
-using CompareClass;
 
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareSmartMatch

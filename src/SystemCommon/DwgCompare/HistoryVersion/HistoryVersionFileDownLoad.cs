@@ -6,7 +6,7 @@ using CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalFilesManager;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareSmartMatch;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.CompareResultSmartMatchManager;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.HistoryVersion
 {
@@ -66,7 +66,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.HistoryVersio
             }
             else if (dialogResult == DialogResult.OK)
             {
-                SmartMatchWithDownLoad smart = new SmartMatchWithDownLoad(this.m_DanJuBianHao, this.m_XiangMuBianHao, this.m_XiangMuZhangHao, this.m_XiangMuMingCheng);
+                SmartMatchWithDownLoad smart = new SmartMatchWithDownLoad(this.m_DanJuFolderName);
                 smart.StartMatch(dgvDwgCompare);
 
                 InformationForm.Show("下载完成！");

@@ -6,6 +6,7 @@ using System.Data;
 using ZwSoft.ZwCAD.EditorInput;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.WebServiceInvoke;
 using CKB.DotNet.CSharpLib.FileHandler;
+using DataTable = System.Data.DataTable;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.HistoryVersionFileManager
 {

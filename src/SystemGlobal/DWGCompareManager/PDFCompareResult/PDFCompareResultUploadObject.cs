@@ -12,6 +12,7 @@ using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
 using ZwSoft.ZwCAD.EditorInput;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
+using DataTable = System.Data.DataTable;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.PDFCompareResult
 {
