@@ -1,5 +1,6 @@
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Runtime;
+using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.Find;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.BatchEntityMaterialBanding;
@@ -123,6 +124,16 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global
             ObjectIdCollection summaryTableBlockRefIds = FindBlockReferencesInDatabase.ByDatabase(db, "材料汇总表", "SummaryTable");
             CompanyLogo companyLogo = new CompanyLogo(CompanyLogoConfig.GetCompanyLogoFolderPath(), CompanyLogoConfig.ReadActiveCompanyLogo());
             companyLogo.AddLogoToDatabase(db, drawingFrameBlockRefIds, summaryTableBlockRefIds);
+        }
+
+        /// <summary>图纸比较：下载历史版本，比较图纸，转换PDF，上传比较结果（关闭和打开图纸，故在会话中运行）</summary>
+        [CommandMethod("TZBJ", CommandFlags.Session)]
+        public void DrawingCompare()
+        {
+            using (DwgCompareForm form = new DwgCompareForm())
+            {
+                Application.ShowModalDialog(form);
+            }
         }
     }
 }
