@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using Xunit;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
-using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
-using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace PowerPlugin.Tests
 {
@@ -49,9 +47,8 @@ namespace PowerPlugin.Tests
                     AddEntity(trans, a, new Line(new Point3d(30, 30, 0), new Point3d(130, 30, 0)));
                     trans.Commit();
                 }
-                a.SaveAs(Path.Combine(order, "A.dwg"), DwgVersion.Current);
                 Drawing(1000, "S-03", "照明图").SaveAs(Path.Combine(order, "C.dwg"), DwgVersion.Current);
-                HostSession.Run("OPEN " + Path.Combine(order, "A.dwg"));
+                OpenInOrder(a, "A.dwg");
 
                 string[] history = null, downloaded = null, matched = null, pdfs = null;
                 using (var dialogs = new Dialogs()
@@ -109,8 +106,7 @@ namespace PowerPlugin.Tests
             using (var server = new WebServiceFixture())
             {
                 server.Sql("INSERT INTO PM_DESIGN (DESIGN_ID, PROJECT_ID, DJ_NO) VALUES (1, 1, 'D001'), (2, 1, 'D002')");
-                Drawing(0, "S-01", "总平面图").SaveAs(Path.Combine(order, "A.dwg"), DwgVersion.Current);
-                HostSession.Run("OPEN " + Path.Combine(order, "A.dwg"));
+                OpenInOrder(Drawing(0, "S-01", "总平面图"), "A.dwg");
                 using (var dialogs = new Dialogs()
                     .OnMessage("该单据没有历史版本！")
                     .On<DwgCompareForm>(f => { Dialogs.Click(f, "button_CompareDwg"); f.Close(); })
@@ -124,11 +120,6 @@ namespace PowerPlugin.Tests
         }
 
         /// <summary>Closes every open drawing without saving (earlier tests leave drawings whose folders are gone).</summary>
-        private static void CloseDocuments()
-        {
-            foreach (Document doc in Application.DocumentManager) doc.CloseAndDiscard();
-        }
-
         /// <summary>A drawing with an A3 frame sheet at (x, 0) holding 图号 and 说明内容, and a line from (l, l) for each l.</summary>
         private static Database Drawing(double x, string tuHao, string shuoMing, params double[] lines)
         {

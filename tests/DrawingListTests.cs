@@ -7,7 +7,6 @@ using Xunit;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
-using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace PowerPlugin.Tests
 {
@@ -19,7 +18,7 @@ namespace PowerPlugin.Tests
         {
             SaveDesignDrawing("A.dwg", "S-01", "总平面图", "A");
             SaveDesignDrawing("B.dwg", "S-02", "电气主接线图", "B");
-            Database db = OpenListDrawing();
+            Database db = OpenInOrder(new Database(true, false), "目录.dwg");
 
             int files = 0;
             string[] generated = null;
@@ -68,7 +67,7 @@ namespace PowerPlugin.Tests
         [Fact]
         public void OutputRefusesAnEmptyListAndPagesTwentySixRowsOnTwoSheets()
         {
-            Database db = OpenListDrawing();
+            Database db = OpenInOrder(new Database(true, false), "目录.dwg");
             using (var dialogs = new Dialogs()
                 .On<DrawingListForm>(f => Dialogs.Click(f, "button_OutPut"))
                 .OnMessage("没有要输出的图纸目录数据")
@@ -97,14 +96,6 @@ namespace PowerPlugin.Tests
             Assert.Equal(new[] { 0.0, 260.0 }, sheets.Select(s => s.Key.X));
             Assert.Equal(new[] { "1/2", "2/2" }, sheets.Select(s => s.Value["第?页"] + "/" + s.Value["共?页"]));
             Assert.Equal(new[] { "25", "26", "" }, new[] { sheets[0].Value["25-1"], sheets[1].Value["1-1"], sheets[1].Value["2-1"] });
-        }
-
-        private Database OpenListDrawing()
-        {
-            string path = Path.Combine(order, "目录.dwg");
-            new Database(true, false).SaveAs(path, DwgVersion.Current);
-            HostSession.Run("OPEN " + path);
-            return Application.DocumentManager.MdiActiveDocument.Database;
         }
 
         /// <summary>A design drawing whose frame (on layer 标准图框, flagged DrawingFrame) holds 图号, 说明内容 and 版本号.</summary>

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
+using ZwSoft.ZwCAD.ApplicationServices;
+using ZwSoft.ZwCAD.DatabaseServices;
 
 namespace PowerPlugin.Tests
 {
@@ -25,6 +27,21 @@ namespace PowerPlugin.Tests
         {
             File.WriteAllText(WorkSpaceSetConfig.GetWorkSpaceSetConfigFilePath(), savedWorkSpaceSet);
             Directory.Delete(work, true);
+        }
+
+        /// <summary>Saves the drawing into the order folder under this name and opens it in the host; returns the open drawing.</summary>
+        protected Database OpenInOrder(Database db, string name)
+        {
+            string path = Path.Combine(order, name);
+            db.SaveAs(path, DwgVersion.Current);
+            HostSession.Run("OPEN " + path);
+            return Application.DocumentManager.MdiActiveDocument.Database;
+        }
+
+        /// <summary>Closes every open drawing without saving it.</summary>
+        protected static void CloseDocuments()
+        {
+            foreach (Document doc in Application.DocumentManager) doc.CloseAndDiscard();
         }
     }
 }

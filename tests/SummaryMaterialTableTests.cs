@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -10,15 +9,13 @@ using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.MaterialSearching;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
-using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace PowerPlugin.Tests
 {
     /// <summary>CLQC and BJCLQC on a drawing in an order folder, with catalogue rows on the test's server.</summary>
-    public class SummaryMaterialTableTests : IDisposable
+    public class SummaryMaterialTableTests : OrderFolderTests
     {
         private static readonly string[] Shown = { "my_m_code", "my_m_name", "my_m_desc", "my_m_unit_name", "my_count", "my_m_remark" };
-        private readonly string order = Path.Combine(Path.GetTempPath(), "clqc-" + Guid.NewGuid().ToString("N"), "D001_P001_Z001_测试工程");
         private readonly WebServiceFixture server = new WebServiceFixture();
         private readonly Database db;
 
@@ -26,17 +23,13 @@ namespace PowerPlugin.Tests
         {
             server.Sql("INSERT INTO mm_unit VALUES (1, '米', -1)");
             server.Sql("INSERT INTO mm_material VALUES (1, 'C1', '电缆', 'YJV-3x95', 'E1', '铜芯', 1, '架空', -1), (2, 'C2', '钢管', 'DN50', 'E2', '镀锌', 1, '', -1)");
-            Directory.CreateDirectory(order);
-            string path = Path.Combine(order, "材料.dwg");
-            new Database(true, false).SaveAs(path, DwgVersion.Current);
-            HostSession.Run("OPEN " + path);
-            db = Application.DocumentManager.MdiActiveDocument.Database;
+            db = OpenInOrder(new Database(true, false), "材料.dwg");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             server.Dispose();
-            Directory.Delete(Path.GetDirectoryName(order), true);
+            base.Dispose();
         }
 
         [Fact]

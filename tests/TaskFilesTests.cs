@@ -4,10 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm;
-using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
-using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace PowerPlugin.Tests
 {
@@ -139,11 +137,6 @@ namespace PowerPlugin.Tests
         }
 
         /// <summary>Closes every open drawing without saving (earlier tests leave drawings whose folders are gone).</summary>
-        private static void CloseDocuments()
-        {
-            foreach (Document doc in Application.DocumentManager) doc.CloseAndDiscard();
-        }
-
         /// <summary>Saves a design drawing into the order folder, with the regapp and layers the sheets use, and opens it in the host.</summary>
         private void SaveDesignDrawing(string name, Action<Database, Transaction> draw)
         {
@@ -156,9 +149,7 @@ namespace PowerPlugin.Tests
                 draw(db, trans);
                 trans.Commit();
             }
-            string path = Path.Combine(order, name);
-            db.SaveAs(path, DwgVersion.Current);
-            HostSession.Run("OPEN " + path);
+            OpenInOrder(db, name);
         }
 
         /// <summary>

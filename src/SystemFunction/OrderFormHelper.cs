@@ -6,7 +6,7 @@ using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction
 {
-    /// <summary> 单据的窗体（任务文件，图纸比较）：表头的单据信息，按钮执行的步骤 </summary>
+    /// <summary> 单据的窗体（任务文件，图纸比较，材料清册）：表头的单据信息；窗体按钮执行的步骤 </summary>
     static class OrderFormHelper
     {
         /// <summary>
@@ -44,7 +44,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction
             xiangMuMingCheng.Text = mingCheng;
         }
 
-        /// <summary> 执行一步操作，出错时提示 </summary>
+        /// <summary> 执行一步操作，出错时提示 error 与异常的消息（error 为 null 时只提示异常的消息） </summary>
         public static void Operate(string error, Action operate)
         {
             try
@@ -53,7 +53,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction
             }
             catch (Exception ex)
             {
-                MessageForm.WarningForm.Show(error + "\n" + ex.Message);
+                MessageForm.WarningForm.Show(error == null ? ex.Message : error + "\n" + ex.Message);
             }
         }
     }

@@ -70,7 +70,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare
         /// <summary> 窗体加载：当前图纸所在任务文件夹的单据信息，以及该单据的历史版本 </summary>
         private void DwgCompareForm_Load(object sender, EventArgs e)
         {
-            try
+            OrderFormHelper.Operate("加载数据出错!", () =>
             {
                 OrderFormHelper.FillFromActiveDrawing(this.textBox_DanJuBianHao, this.textBox_XiangMuBianHao, this.textBox_XiangMuZhangHao, this.textBox_XiangMuMingCheng);
 
@@ -83,11 +83,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare
                 this.comboBox_HistoryVersion.DisplayMember = "DJ_NO";
                 this.comboBox_HistoryVersion.ValueMember = "DJ_NO";
                 this.comboBox_HistoryVersion.DataSource = historyVersion;
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show("加载数据出错!" + "\n" + ex.Message);
-            }
+            });
         }
 
         /// <summary> 选中的历史版本的单据编号 </summary>

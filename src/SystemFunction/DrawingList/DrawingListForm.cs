@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using MessageForm = CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList.FormLoadManager;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList.WorkingDataGridView;
 
@@ -69,28 +68,17 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
         /// <summary> 窗体加载：订单的设计文件列表，以及当前图纸中已有的图纸目录 </summary>
         private void DrawingListForm_Load(object sender, EventArgs e)
         {
-            try
+            OrderFormHelper.Operate("加载数据出错!", () =>
             {
                 DrawingListFormLoad.StatrtLoadFileList(this.dataGridView_FileList);
                 DrawingListFormLoad.StartLoadDocumentDrawingListData(this.dataGridView_DrawingList, this);
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show("加载数据出错!" + "\n" + ex.Message);
-            }
+            });
         }
 
         /// <summary> 对图纸目录表格执行一步操作，出错时提示 </summary>
         private void OperateDrawingList(Action<DataGridView> operate)
         {
-            try
-            {
-                operate(this.dataGridView_DrawingList);
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show(ex.Message);
-            }
+            OrderFormHelper.Operate(null, () => operate(this.dataGridView_DrawingList));
         }
 
         /// <summary>

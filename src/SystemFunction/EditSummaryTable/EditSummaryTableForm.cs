@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MessageForm = CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using ZwSoft.ZwCAD.DatabaseServices;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EditSummaryTable
@@ -58,14 +57,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EditSummaryTable
         /// <summary> 对表格执行一步操作，出错时提示 </summary>
         private void OperateSummaryTable(Action<DataGridView> operate)
         {
-            try
-            {
-                operate(this.dataGridView_SummaryTable);
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show(ex.Message);
-            }
+            OrderFormHelper.Operate(null, () => operate(this.dataGridView_SummaryTable));
         }
 
         #endregion << ======== 窗体事件 ======== >>
@@ -111,14 +103,18 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EditSummaryTable
             // tableLayoutPanel_Buttons: 复制, 粘贴, 插入, 删除, 确定
             // 
             this.tableLayoutPanel_Buttons.ColumnCount = 5;
+            for (int i = 0; i < 5; i++)
+            {
+                this.tableLayoutPanel_Buttons.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
+            }
             this.tableLayoutPanel_Buttons.Dock = DockStyle.Fill;
             this.tableLayoutPanel_Buttons.Name = "tableLayoutPanel_Buttons";
             this.tableLayoutPanel_Buttons.RowCount = 1;
-            this.button_CopyRow = this.AddButton("button_CopyRow", "复制行", 0);
-            this.button_PasteRow = this.AddButton("button_PasteRow", "粘贴行", 1);
-            this.button_InsertRow = this.AddButton("button_InsertRow", "插入行", 2);
-            this.button_DeleteRow = this.AddButton("button_DeleteRow", "删除行", 3);
-            this.button_Ok = this.AddButton("button_Ok", "确定", 4);
+            this.button_CopyRow = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_CopyRow", "复制行", 0);
+            this.button_PasteRow = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_PasteRow", "粘贴行", 1);
+            this.button_InsertRow = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_InsertRow", "插入行", 2);
+            this.button_DeleteRow = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_DeleteRow", "删除行", 3);
+            this.button_Ok = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_Ok", "确定", 4);
             // 
             // EditSummaryTableForm
             // 
@@ -132,19 +128,6 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EditSummaryTable
             this.tableLayoutPanel_Buttons.ResumeLayout(false);
             ((ISupportInitialize)(this.dataGridView_SummaryTable)).EndInit();
             this.ResumeLayout(false);
-        }
-
-        /// <summary> 在按钮栏第 column 列添加按钮 </summary>
-        private Button AddButton(string name, string text, int column)
-        {
-            Button button = new Button();
-            button.Dock = DockStyle.Fill;
-            button.Name = name;
-            button.Text = text;
-            button.UseVisualStyleBackColor = true;
-            this.tableLayoutPanel_Buttons.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
-            this.tableLayoutPanel_Buttons.Controls.Add(button, column, 0);
-            return button;
         }
 
         #endregion << ======== 窗体设计 ======== >>

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using MessageForm = CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
-using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalTaskListManager;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.MaterialSearching;
 using Application = ZwSoft.ZwCAD.ApplicationServices.Application;
 
@@ -69,33 +68,14 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable
         /// <summary> 窗体加载：单据信息取自当前图纸所在的订单文件夹 </summary>
         private void SummaryMaterialTableForm_Load(object sender, EventArgs e)
         {
-            try
-            {
-                string danJuBianHao, xiangMuBianHao, xiangMuZhangHao, xiangMuMingCheng;
-                LocalTaskListHelper.SplitTaskListFolderName(LocalTaskListHelper.GetTaskListFolderName(Application.DocumentManager.MdiActiveDocument.Name),
-                    out danJuBianHao, out xiangMuBianHao, out xiangMuZhangHao, out xiangMuMingCheng);
-                this.textBox_DanJuBianHao.Text = danJuBianHao;
-                this.textBox_XiangMuBianHao.Text = xiangMuBianHao;
-                this.textBox_XiangMuZhangHao.Text = xiangMuZhangHao;
-                this.textBox_XiangMuMingCheng.Text = xiangMuMingCheng;
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show("加载数据出错!" + "\n" + ex.Message);
-            }
+            OrderFormHelper.Operate("加载数据出错!", () =>
+                OrderFormHelper.FillFromActiveDrawing(this.textBox_DanJuBianHao, this.textBox_XiangMuBianHao, this.textBox_XiangMuZhangHao, this.textBox_XiangMuMingCheng));
         }
 
         /// <summary> 对材料清册表格执行一步操作，出错时提示 </summary>
         private void OperateSummaryTable(Action<DataGridView> operate)
         {
-            try
-            {
-                operate(this.dataGridView_SummaryTable);
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show(ex.Message);
-            }
+            OrderFormHelper.Operate(null, () => operate(this.dataGridView_SummaryTable));
         }
 
         /// <summary> 当前行的序号，没有当前行时为-1(加在最前) </summary>
@@ -194,14 +174,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable
             // 
             // tableLayoutPanel_Header: 四组标签与文本框
             // 
-            this.tableLayoutPanel_Header.ColumnCount = 8;
-            this.tableLayoutPanel_Header.Dock = DockStyle.Fill;
-            this.tableLayoutPanel_Header.Name = "tableLayoutPanel_Header";
-            this.tableLayoutPanel_Header.RowCount = 1;
-            this.textBox_DanJuBianHao = this.AddHeaderTextBox("textBox_DanJuBianHao", "单据编号", 0);
-            this.textBox_XiangMuBianHao = this.AddHeaderTextBox("textBox_XiangMuBianHao", "项目编号", 1);
-            this.textBox_XiangMuZhangHao = this.AddHeaderTextBox("textBox_XiangMuZhangHao", "项目账号", 2);
-            this.textBox_XiangMuMingCheng = this.AddHeaderTextBox("textBox_XiangMuMingCheng", "项目名称", 3);
+            OrderFormHelper.AddOrderTextBoxes(this.tableLayoutPanel_Header, 0,
+                out this.textBox_DanJuBianHao, out this.textBox_XiangMuBianHao, out this.textBox_XiangMuZhangHao, out this.textBox_XiangMuMingCheng);
             // 
             // dataGridView_SummaryTable
             // 
@@ -211,18 +185,22 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable
             // tableLayoutPanel_Buttons: 统计、加载、行编辑、输出与上传按钮
             // 
             this.tableLayoutPanel_Buttons.ColumnCount = 9;
+            for (int i = 0; i < 9; i++)
+            {
+                this.tableLayoutPanel_Buttons.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F / 9));
+            }
             this.tableLayoutPanel_Buttons.Dock = DockStyle.Fill;
             this.tableLayoutPanel_Buttons.Name = "tableLayoutPanel_Buttons";
             this.tableLayoutPanel_Buttons.RowCount = 1;
-            this.button_LoadDwg = this.AddButton("button_LoadDwg", "统计材料", 0);
-            this.button_LoadDatabase = this.AddButton("button_LoadDatabase", "加载清册", 1);
-            this.button_AppendMaterial = this.AddButton("button_AppendMaterial", "追加物料", 2);
-            this.button_InsertMaterial = this.AddButton("button_InsertMaterial", "插入物料", 3);
-            this.button_InsertMajorRow = this.AddButton("button_InsertMajorRow", "插入主料", 4);
-            this.button_InsertAssistantRow = this.AddButton("button_InsertAssistantRow", "插入辅料", 5);
-            this.button_DeleteRow = this.AddButton("button_DeleteRow", "删除行", 6);
-            this.button_OutPut = this.AddButton("button_OutPut", "输出清册", 7);
-            this.button_Upload = this.AddButton("button_Upload", "上传清册", 8);
+            this.button_LoadDwg = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_LoadDwg", "统计材料", 0);
+            this.button_LoadDatabase = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_LoadDatabase", "加载清册", 1);
+            this.button_AppendMaterial = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_AppendMaterial", "追加物料", 2);
+            this.button_InsertMaterial = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_InsertMaterial", "插入物料", 3);
+            this.button_InsertMajorRow = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_InsertMajorRow", "插入主料", 4);
+            this.button_InsertAssistantRow = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_InsertAssistantRow", "插入辅料", 5);
+            this.button_DeleteRow = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_DeleteRow", "删除行", 6);
+            this.button_OutPut = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_OutPut", "输出清册", 7);
+            this.button_Upload = TableLayoutPanelControls.AddButton(this.tableLayoutPanel_Buttons, "button_Upload", "上传清册", 8);
             // 
             // SummaryMaterialTableForm
             // 
@@ -237,36 +215,6 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.SummaryMaterialTable
             this.tableLayoutPanel_Buttons.ResumeLayout(false);
             ((ISupportInitialize)(this.dataGridView_SummaryTable)).EndInit();
             this.ResumeLayout(false);
-        }
-
-        /// <summary> 在表头第 column 组添加标签与文本框 </summary>
-        private TextBox AddHeaderTextBox(string name, string labelText, int column)
-        {
-            Label label = new Label();
-            label.Anchor = AnchorStyles.Right;
-            label.AutoSize = true;
-            label.Text = labelText;
-            TextBox textBox = new TextBox();
-            textBox.Anchor = AnchorStyles.Left | AnchorStyles.Right;
-            textBox.Name = name;
-            this.tableLayoutPanel_Header.ColumnStyles.Add(new ColumnStyle());
-            this.tableLayoutPanel_Header.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
-            this.tableLayoutPanel_Header.Controls.Add(label, column * 2, 0);
-            this.tableLayoutPanel_Header.Controls.Add(textBox, column * 2 + 1, 0);
-            return textBox;
-        }
-
-        /// <summary> 在按钮栏第 column 列添加按钮 </summary>
-        private Button AddButton(string name, string text, int column)
-        {
-            Button button = new Button();
-            button.Dock = DockStyle.Fill;
-            button.Name = name;
-            button.Text = text;
-            button.UseVisualStyleBackColor = true;
-            this.tableLayoutPanel_Buttons.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F / 9));
-            this.tableLayoutPanel_Buttons.Controls.Add(button, column, 0);
-            return button;
         }
 
         #endregion << ======== 窗体设计 ======== >>

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MessageForm = CKB.DotNet.ZwCAD.CSharpLib.MessageForm;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgDesignFileManager;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgSplit;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalFilesManager;
@@ -85,7 +84,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm
         /// <summary> 窗体加载：当前图纸所在任务文件夹的单据信息，服务器上是否有该单据，以及单据的文件 </summary>
         private void TaskFileForm_Load(object sender, EventArgs e)
         {
-            try
+            OrderFormHelper.Operate("加载数据出错!", () =>
             {
                 OrderFormHelper.FillFromActiveDrawing(this.textBox_DanJuBianHao, this.textBox_XiangMuBianHao, this.textBox_XiangMuZhangHao, this.textBox_XiangMuMingCheng);
 
@@ -97,11 +96,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.TaskListFileForm
                 filesLoad.ToDataGridViewDwgSplitFiles(this.dataGridView_DwgSplitFiles);
                 filesLoad.ToDataGridViewPdfPlotFiles(this.dataGridView_PdfSplitFiles);
                 filesLoad.LoadDxfFileToDataGridView(this.dataGridView_DxfFiles);
-            }
-            catch (Exception ex)
-            {
-                MessageForm.WarningForm.Show("加载数据出错!" + "\n" + ex.Message);
-            }
+            });
         }
 
         /// <summary> 单据的本地文件加载 </summary>
