@@ -16,23 +16,13 @@ namespace ZwSoft.ZwCAD.ApplicationServices
 {
     public static class Application
     {
-        private static readonly Dictionary<string, object> systemVariables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
-        {
-            { "BACKGROUNDPLOT", (short)2 }, { "FILEDIA", (short)1 }, { "CMDECHO", (short)1 },
-        };
-
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
 
         public static DialogResult ShowModalDialog(Form formToShow) => formToShow.ShowDialog();
-        public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow) => formToShow.ShowDialog();
-        public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow, bool persistSizeAndPosition) => formToShow.ShowDialog();
         public static DialogResult ShowModalDialog(IntPtr owner, Form formToShow, bool persistSizeAndPosition) => formToShow.ShowDialog();
-        public static void ShowModelessDialog(Form formToShow) { formToShow.Show(); }
-        public static void ShowAlertDialog(string message) { MessageBox.Show(message); }
 
-        public static object GetSystemVariable(string name) =>
-            systemVariables.TryGetValue(name, out var value) ? value : throw new Runtime.Exception(ErrorStatus.InvalidInput, "unknown system variable " + name);
-        public static void SetSystemVariable(string name, object value) { systemVariables[name] = value; }
+        /// <summary>The stand-in has no system variables that change its behaviour (plotting is always in the foreground).</summary>
+        public static void SetSystemVariable(string name, object value) { }
 
         public static void AddObjectContextMenuExtension(RXClass runtimeClass, ContextMenuExtension extension)
         {
@@ -54,10 +44,8 @@ namespace ZwSoft.ZwCAD.ApplicationServices
         public Document MdiActiveDocument
         {
             get => active;
-            set { active = value; HostApplicationServices.WorkingDatabase = value?.Database; }
+            set { active = value; }
         }
-        public Document CurrentDocument => active;
-        public int Count => documents.Count;
 
         /// <summary>Opens a drawing file (the stand-in's format) and makes it the active document.</summary>
         public Document Open(string fileName, bool forReadOnly)
@@ -75,7 +63,6 @@ namespace ZwSoft.ZwCAD.ApplicationServices
             return doc;
         }
 
-        public Document Open(string fileName) => Open(fileName, false);
 
         /// <summary>A new drawing (the template is not read), made the active document.</summary>
         public Document Add(string templateFileName)
@@ -107,7 +94,6 @@ namespace ZwSoft.ZwCAD.ApplicationServices
         {
             Database = db;
             Name = name;
-            IsReadOnly = readOnly;
             Editor = new Editor(this);
         }
 
@@ -115,10 +101,8 @@ namespace ZwSoft.ZwCAD.ApplicationServices
         /// <summary>The full path of the drawing file (a bare name for a drawing never saved).</summary>
         public string Name { get; internal set; }
         public Editor Editor { get; }
-        public bool IsReadOnly { get; }
         /// <summary>Whether the drawing has a file: opened from one or saved to one.</summary>
         public bool IsNamedDrawing => Database.Filename.Length > 0;
-        public bool IsActive => Application.DocumentManager.MdiActiveDocument == this;
         public TransactionManager TransactionManager => Database.TransactionManager;
         public DocumentLock LockDocument() => new DocumentLock();
 
@@ -179,8 +163,6 @@ namespace ZwSoft.ZwCAD.Windows
     {
         public MenuItem(string value) { Text = value; }
         public string Text { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
         public MenuItemCollection MenuItems { get; } = new MenuItemCollection();
         public event EventHandler Click;
         internal void PerformClick() { Click?.Invoke(this, EventArgs.Empty); }
@@ -190,7 +172,6 @@ namespace ZwSoft.ZwCAD.Windows
 
     public class ContextMenuExtension
     {
-        public string Title { get; set; }
         public MenuItemCollection MenuItems { get; } = new MenuItemCollection();
     }
 }

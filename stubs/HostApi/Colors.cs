@@ -23,9 +23,6 @@ namespace ZwSoft.ZwCAD.Colors
         public byte Red => ColorValue.R;
         public byte Green => ColorValue.G;
         public byte Blue => ColorValue.B;
-        public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
-        public bool IsByBlock => ColorMethod == ColorMethod.ByBlock;
-        public bool IsByAci => ColorMethod == ColorMethod.ByAci;
 
         private static System.Drawing.Color IndexColor(short index)
         {

@@ -22,16 +22,13 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public short TypeCode { get; }
         public object Value { get; }
         public TypedValue(int typeCode, object value) { TypeCode = (short)typeCode; Value = value; }
-        public TypedValue(int typeCode) : this(typeCode, null) { }
         public override string ToString() => "(" + TypeCode + "," + Value + ")";
     }
 
     public class ResultBuffer : IEnumerable<TypedValue>, IDisposable
     {
         private readonly List<TypedValue> values = new List<TypedValue>();
-        public ResultBuffer() { }
         public ResultBuffer(params TypedValue[] values) { this.values.AddRange(values); }
-        public void Add(TypedValue value) { values.Add(value); }
         public TypedValue[] AsArray() => values.ToArray();
         public IEnumerator<TypedValue> GetEnumerator() => values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => values.GetEnumerator();
@@ -63,9 +60,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public ObjectId OwnerId => database == null ? ObjectId.Null : database.Id(owner);
         internal long OwnerHandle { get => owner; set => owner = value; }
         public bool IsErased => erased;
-        public bool IsNewObject => false;
-        public bool IsWriteEnabled => true;
-        public bool IsReadEnabled => true;
         public ObjectId ExtensionDictionary => database == null ? ObjectId.Null : database.Id(extensionDictionary);
 
         public void CreateExtensionDictionary()
@@ -76,7 +70,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         }
 
         public void UpgradeOpen() { }
-        public void DowngradeOpen() { }
         public void Erase() { Erase(true); }
         public virtual void Erase(bool erasing)
         {
@@ -164,21 +157,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         }
     }
 
-    public class Xrecord : DBObject
-    {
-        public ResultBuffer Data { get; set; }
-        internal override void Save(XElement e)
-        {
-            base.Save(e);
-            foreach (var tv in Data?.AsArray() ?? new TypedValue[0]) e.Add(DrawingFile.SaveTypedValue("Data", tv));
-        }
-        internal override void Load(XElement e)
-        {
-            base.Load(e);
-            Data = new ResultBuffer(e.Elements("Data").Select(DrawingFile.LoadTypedValue).ToArray());
-        }
-    }
-
     public struct DBDictionaryEntry
     {
         public string Key { get; }
@@ -193,9 +171,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         private IEnumerable<KeyValuePair<string, long>> Live =>
             entries.Where(p => Database?.Find(p.Value) != null && !Database.Find(p.Value).IsErased);
 
-        public int Count => Live.Count();
         public bool Contains(string key) => Live.Any(p => string.Equals(p.Key, key, StringComparison.OrdinalIgnoreCase));
-        public bool Contains(ObjectId id) => Live.Any(p => p.Value == id.Handle.Value && id.Database == Database);
 
         public ObjectId GetAt(string key)
         {
@@ -223,7 +199,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             return id;
         }
 
-        public void Remove(ObjectId id) { entries.RemoveAll(p => p.Value == id.Handle.Value); }
 
         public IEnumerator<DBDictionaryEntry> GetEnumerator() =>
             Live.Select(p => new DBDictionaryEntry(p.Key, Database.Id(p.Value))).ToList().GetEnumerator();
@@ -303,37 +278,19 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     public class LayerTableRecord : SymbolTableRecord
     {
         public Colors.Color Color { get; set; } = Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, 7);
-        public bool IsOff { get; set; }
-        public bool IsFrozen { get; set; }
-        public bool IsLocked { get; set; }
-        public ObjectId LinetypeObjectId { get; set; }
         internal override void Save(XElement e)
         {
             base.Save(e);
             e.SetAttributeValue("color", Color.Save());
-            e.SetAttributeValue("flags", (IsOff ? 1 : 0) + (IsFrozen ? 2 : 0) + (IsLocked ? 4 : 0));
         }
         internal override void Load(XElement e)
         {
             base.Load(e);
             Color = Colors.Color.Load((string)e.Attribute("color"));
-            int flags = (int?)e.Attribute("flags") ?? 0;
-            IsOff = (flags & 1) != 0; IsFrozen = (flags & 2) != 0; IsLocked = (flags & 4) != 0;
         }
     }
 
-    public class LinetypeTableRecord : SymbolTableRecord
-    {
-        public string AsciiDescription { get; set; } = string.Empty;
-        public double PatternLength { get; set; }
-        internal override void Save(XElement e) { base.Save(e); e.SetAttributeValue("description", AsciiDescription); e.SetAttributeValue("length", PatternLength); }
-        internal override void Load(XElement e)
-        {
-            base.Load(e);
-            AsciiDescription = (string)e.Attribute("description") ?? string.Empty;
-            PatternLength = (double?)e.Attribute("length") ?? 0;
-        }
-    }
+    public class LinetypeTableRecord : SymbolTableRecord { }
 
     public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
@@ -343,13 +300,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         private long layout;
 
         public Geometry.Point3d Origin { get; set; }
-        public string Comments { get; set; } = string.Empty;
-        public bool Explodable { get; set; } = true;
         public bool IsLayout => layout != 0;
         public ObjectId LayoutId { get => Database == null ? ObjectId.Null : Database.Id(layout); set => layout = value.IsNull ? 0 : value.Handle.Value; }
-        public bool IsAnonymous => Name.StartsWith("*") && !IsLayout;
-        public bool IsFromExternalReference => false;
-        public bool HasAttributeDefinitions => Entities.Any(en => en is AttributeDefinition);
 
         internal IEnumerable<Entity> Entities =>
             entities.Select(h => Database?.Find(h) as Entity).Where(en => en != null && !en.IsErased);
@@ -362,9 +314,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             entities.Add(id.Handle.Value);
             return id;
         }
-
-        public ObjectIdCollection GetBlockReferenceIds(bool directOnly, bool forceValidity) =>
-            new ObjectIdCollection(Database.Objects.OfType<BlockReference>().Where(br => !br.IsErased && br.BlockTableRecord == ObjectId).Select(br => br.ObjectId).ToArray());
 
         public IEnumerator<ObjectId> GetEnumerator() => Entities.Select(en => en.ObjectId).ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

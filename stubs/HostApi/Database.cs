@@ -33,11 +33,9 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         internal ObjectId(Database db, long h) { database = db; handle = h; }
         public static ObjectId Null => default(ObjectId);
         public bool IsNull => database == null;
-        public bool IsValid => !IsNull && database.Find(handle) != null;
         public bool IsErased => IsNull || database.Find(handle) == null || database.Find(handle).IsErased;
         public Handle Handle => new Handle(handle);
         public Database Database => database;
-        public RXClass ObjectClass => IsValid ? RXObject.GetClass(database.Find(handle).GetType()) : null;
         public DBObject GetObject(OpenMode mode) => database.TransactionManager.GetObject(this, mode);
         internal DBObject Resolve() => IsNull ? null : database.Find(handle);
         public static bool operator ==(ObjectId a, ObjectId b) => a.database == b.database && a.handle == b.handle;
@@ -52,16 +50,9 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     {
         private readonly List<ObjectId> ids = new List<ObjectId>();
         public ObjectIdCollection() { }
-        public ObjectIdCollection(ObjectId[] values) { ids.AddRange(values); }
         public int Count => ids.Count;
         public ObjectId this[int index] { get => ids[index]; set => ids[index] = value; }
         public int Add(ObjectId id) { ids.Add(id); return ids.Count - 1; }
-        public void Remove(ObjectId id) { ids.Remove(id); }
-        public void RemoveAt(int index) { ids.RemoveAt(index); }
-        public bool Contains(ObjectId id) => ids.Contains(id);
-        public int IndexOf(ObjectId id) => ids.IndexOf(id);
-        public void Clear() { ids.Clear(); }
-        public void CopyTo(ObjectId[] array, int index) { ids.CopyTo(array, index); }
         public IEnumerator<ObjectId> GetEnumerator() => ids.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => ids.GetEnumerator();
     }
@@ -84,10 +75,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public ObjectId LayerTableId => Id(LayerTableHandle);
         public ObjectId LinetypeTableId => Id(LinetypeTableHandle);
         public ObjectId RegAppTableId => Id(RegAppTableHandle);
-        public ObjectId NamedObjectsDictionaryId => Id(NamedObjectsHandle);
         public ObjectId LayoutDictionaryId => ((DBDictionary)Find(NamedObjectsHandle)).GetAt("ACAD_LAYOUT");
         public ObjectId CurrentSpaceId => Id(CurrentSpaceHandle);
-        public ObjectId Clayer { get; set; }
 
         internal ObjectId Id(long handle) => handle == 0 ? ObjectId.Null : new ObjectId(this, handle);
         internal DBObject Find(long handle) => objects.TryGetValue(handle, out var obj) ? obj : null;
@@ -125,7 +114,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             NamedObjectsHandle = AddObject(nod, ObjectId.Null).Handle.Value;
             foreach (string name in new[] { "ByBlock", "ByLayer", "Continuous" })
                 ltt.Add(new LinetypeTableRecord { Name = name });
-            Clayer = lt.Add(new LayerTableRecord { Name = "0" });
+            lt.Add(new LayerTableRecord { Name = "0" });
             rat.Add(new RegAppTableRecord { Name = "ACAD" });
             var layouts = new DBDictionary();
             nod.SetAt("ACAD_LAYOUT", layouts);
@@ -150,19 +139,11 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             return obj == null ? ObjectId.Null : obj.ObjectId;
         }
 
-        public bool TryGetObjectId(Handle objHandle, out ObjectId id)
-        {
-            id = GetObjectId(false, objHandle, 0);
-            return !id.IsNull;
-        }
-
         public void SaveAs(string fileName, DwgVersion version)
         {
             DrawingFile.Write(this, fileName);
             Filename = Path.GetFullPath(fileName);
         }
-
-        public void SaveAs(string fileName, bool bBakAndRename, DwgVersion version, object security) => SaveAs(fileName, version);
 
         public void ReadDwgFile(string fileName, FileShare fileSharing, bool allowCPConversion, string password)
         {
@@ -173,8 +154,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password) =>
             ReadDwgFile(fileName, FileShare.Read, allowCPConversion, password);
-
-        public void CloseInput(bool closeFile) { }
 
         public void Dispose() { }
 
@@ -203,12 +182,8 @@ namespace ZwSoft.ZwCAD.DatabaseServices
             Open.Add(trans);
             return trans;
         }
-        public Transaction TopTransaction => Open.Count == 0 ? null : Open[Open.Count - 1];
-        public int NumberOfActiveTransactions => Open.Count;
-        public DBObject GetObject(ObjectId id, OpenMode mode) => Transaction.Open(id, false);
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => Transaction.Open(id, openErased);
+        public DBObject GetObject(ObjectId id, OpenMode mode) => Transaction.Open(id);
         public void QueueForGraphicsFlush() { }
-        public void FlushGraphics() { }
     }
 
     public class Transaction : IDisposable
@@ -227,17 +202,15 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public TransactionManager TransactionManager => manager;
 
-        internal static DBObject Open(ObjectId id, bool openErased)
+        internal static DBObject Open(ObjectId id)
         {
             if (id.IsNull) throw new Runtime.Exception(ErrorStatus.NullObjectId);
             DBObject obj = id.Resolve();
-            if (obj == null || (obj.IsErased && !openErased)) throw new Runtime.Exception(ErrorStatus.WasErased);
+            if (obj == null || obj.IsErased) throw new Runtime.Exception(ErrorStatus.WasErased);
             return obj;
         }
 
-        public DBObject GetObject(ObjectId id, OpenMode mode) => Open(id, false);
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => Open(id, openErased);
-        public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) => Open(id, openErased);
+        public DBObject GetObject(ObjectId id, OpenMode mode) => Open(id);
 
         public void AddNewlyCreatedDBObject(DBObject obj, bool add) { }
 
@@ -257,10 +230,5 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         }
 
         public void Dispose() { Abort(); }
-    }
-
-    public static class HostApplicationServices
-    {
-        public static Database WorkingDatabase { get; set; }
     }
 }

@@ -24,8 +24,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
                 new XAttribute("regAppTable", db.RegAppTableHandle.ToString("X")),
                 new XAttribute("namedObjects", db.NamedObjectsHandle.ToString("X")),
                 new XAttribute("modelSpace", db.ModelSpaceHandle.ToString("X")),
-                new XAttribute("currentSpace", db.CurrentSpaceHandle.ToString("X")),
-                new XAttribute("clayer", db.Clayer.Handle.ToString()));
+                new XAttribute("currentSpace", db.CurrentSpaceHandle.ToString("X")));
             foreach (var obj in db.Objects.Where(o => !o.IsErased).OrderBy(o => o.Handle.Value)) root.Add(Save(obj));
             string folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
             if (!Directory.Exists(folder)) throw new Runtime.Exception(Runtime.ErrorStatus.FileNotFound, "folder not found: " + folder);
@@ -53,7 +52,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
                 obj.LoadInto(db, e);
             }
             db.NextHandle = Math.Max(db.NextHandle, Hex(root, "nextHandle"));
-            db.Clayer = db.Id(Hex(root, "clayer"));
         }
 
         internal static XElement Save(DBObject obj)

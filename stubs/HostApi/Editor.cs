@@ -15,57 +15,22 @@ namespace ZwSoft.ZwCAD.EditorInput
 {
     public enum PromptStatus { None = 5000, Modeless = 5027, Other = 5028, OK = 5100, Keyword = -5005, Cancel = -5002, Error = -5001 }
 
-    public class PromptOptions
+    public class PromptPointOptions
     {
-        public PromptOptions(string message) { Message = message; }
+        public PromptPointOptions(string message) { Message = message; }
         public string Message { get; set; }
-        public bool AppendKeywordsToMessage { get; set; }
-    }
-
-    public class PromptPointOptions : PromptOptions
-    {
-        public PromptPointOptions(string message) : base(message) { }
-        public bool AllowNone { get; set; }
-        public bool UseBasePoint { get; set; }
-        public Point3d BasePoint { get; set; }
-    }
-
-    public class PromptStringOptions : PromptOptions
-    {
-        public PromptStringOptions(string message) : base(message) { }
-        public bool AllowSpaces { get; set; }
-        public string DefaultValue { get; set; }
-    }
-
-    public class PromptEntityOptions : PromptOptions
-    {
-        public PromptEntityOptions(string message) : base(message) { }
-    }
-
-    public class PromptSelectionOptions
-    {
-        public string MessageForAdding { get; set; }
-        public bool SingleOnly { get; set; }
     }
 
     public class PromptResult
     {
-        internal PromptResult(PromptStatus status, string text) { Status = status; StringResult = text; }
+        internal PromptResult(PromptStatus status) { Status = status; }
         public PromptStatus Status { get; }
-        public string StringResult { get; }
     }
 
     public class PromptPointResult : PromptResult
     {
-        internal PromptPointResult(PromptStatus status, Point3d value) : base(status, null) { Value = value; }
+        internal PromptPointResult(PromptStatus status, Point3d value) : base(status) { Value = value; }
         public Point3d Value { get; }
-    }
-
-    public class PromptEntityResult : PromptResult
-    {
-        internal PromptEntityResult(PromptStatus status, ObjectId id) : base(status, null) { ObjectId = id; }
-        public ObjectId ObjectId { get; }
-        public Point3d PickedPoint { get; }
     }
 
     public class PromptSelectionResult
@@ -75,22 +40,12 @@ namespace ZwSoft.ZwCAD.EditorInput
         public SelectionSet Value { get; }
     }
 
-    public class SelectedObject
-    {
-        internal SelectedObject(ObjectId id) { ObjectId = id; }
-        public ObjectId ObjectId { get; }
-    }
-
-    public class SelectionSet : IEnumerable<SelectedObject>
+    public class SelectionSet
     {
         private readonly List<ObjectId> ids;
         internal SelectionSet(IEnumerable<ObjectId> ids) { this.ids = ids.ToList(); }
-        public static SelectionSet FromObjectIds(ObjectId[] ids) => new SelectionSet(ids);
         public int Count => ids.Count;
-        public SelectedObject this[int index] => new SelectedObject(ids[index]);
         public ObjectId[] GetObjectIds() => ids.ToArray();
-        public IEnumerator<SelectedObject> GetEnumerator() => ids.Select(i => new SelectedObject(i)).GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     /// <summary>Filters on entity type (DXF name, code 0), layer (8) and block name (2); "*" and comma lists work.</summary>
@@ -98,7 +53,6 @@ namespace ZwSoft.ZwCAD.EditorInput
     {
         private readonly TypedValue[] values;
         public SelectionFilter(TypedValue[] value) { values = value; }
-        public TypedValue[] GetFilter() => values;
 
         internal bool Matches(Entity entity)
         {
@@ -141,9 +95,6 @@ namespace ZwSoft.ZwCAD.EditorInput
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
 
         public void WriteMessage(string message) { HostStandIn.Host.Write(message); }
-        public void WriteMessage(string message, params object[] parameter) { HostStandIn.Host.Write(string.Format(message, parameter)); }
-        public void Regen() { }
-        public void UpdateScreen() { }
 
         /// <summary>Shows the prompt and reads the next input line; null means cancelled.</summary>
         internal static string Ask(string message)
@@ -173,27 +124,10 @@ namespace ZwSoft.ZwCAD.EditorInput
             while (true)
             {
                 string line = Ask(options.Message);
-                if (line == null) return new PromptPointResult(options.AllowNone ? PromptStatus.None : PromptStatus.Cancel, Point3d.Origin);
+                if (line == null) return new PromptPointResult(PromptStatus.Cancel, Point3d.Origin);
                 if (TryParsePoint(line, out Point3d point)) return new PromptPointResult(PromptStatus.OK, point);
                 WriteMessage("\n需要点。\n");
             }
-        }
-
-        public PromptResult GetString(string message) => GetString(new PromptStringOptions(message));
-
-        public PromptResult GetString(PromptStringOptions options)
-        {
-            string line = Ask(options.Message);
-            return line == null ? new PromptResult(PromptStatus.Cancel, string.Empty) : new PromptResult(PromptStatus.OK, line);
-        }
-
-        public PromptEntityResult GetEntity(string message) => GetEntity(new PromptEntityOptions(message));
-
-        public PromptEntityResult GetEntity(PromptEntityOptions options)
-        {
-            string line = Ask(options.Message);
-            ObjectId id = line == null ? ObjectId.Null : ParseHandles(line).FirstOrDefault();
-            return new PromptEntityResult(id.IsNull ? PromptStatus.Cancel : PromptStatus.OK, id);
         }
 
         private IEnumerable<Entity> SpaceEntities()
@@ -221,12 +155,8 @@ namespace ZwSoft.ZwCAD.EditorInput
             return new PromptSelectionResult(list.Count == 0 ? PromptStatus.Error : PromptStatus.OK, list.Count == 0 ? null : new SelectionSet(list));
         }
 
-        public PromptSelectionResult GetSelection() => GetSelection(new PromptSelectionOptions(), null);
-        public PromptSelectionResult GetSelection(SelectionFilter filter) => GetSelection(new PromptSelectionOptions(), filter);
-        public PromptSelectionResult GetSelection(PromptSelectionOptions options) => GetSelection(options, null);
-
         /// <summary>Uses the pick-first set when there is one; otherwise reads handles (or ALL) from the input.</summary>
-        public PromptSelectionResult GetSelection(PromptSelectionOptions options, SelectionFilter filter)
+        public PromptSelectionResult GetSelection()
         {
             List<ObjectId> ids;
             if (HostStandIn.Host.PickFirst.Count > 0)
@@ -236,32 +166,22 @@ namespace ZwSoft.ZwCAD.EditorInput
             }
             else
             {
-                string line = Ask(options.MessageForAdding ?? "选择对象:");
+                string line = Ask("选择对象:");
                 if (line == null) return new PromptSelectionResult(PromptStatus.Cancel, null);
                 ids = ParseHandles(line);
             }
-            return Result(ids.Where(id => filter == null || filter.Matches((Entity)id.GetObject(OpenMode.ForRead))));
-        }
-
-        public PromptSelectionResult SelectImplied() => Result(HostStandIn.Host.PickFirst);
-
-        public void SetImpliedSelection(ObjectId[] selectedObjects)
-        {
-            HostStandIn.Host.PickFirst.Clear();
-            HostStandIn.Host.PickFirst.AddRange(selectedObjects);
+            return Result(ids);
         }
 
         public PromptSelectionResult SelectAll() => Result(SpaceEntities().Select(e => e.ObjectId));
         public PromptSelectionResult SelectAll(SelectionFilter filter) => Result(SpaceEntities().Where(filter.Matches).Select(e => e.ObjectId));
 
-        public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2) => SelectWindow(pt1, pt2, null);
-
         /// <summary>The entities of the current space whose extents lie wholly inside the window.</summary>
-        public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2, SelectionFilter filter)
+        public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2)
         {
             double minX = Math.Min(pt1.X, pt2.X), maxX = Math.Max(pt1.X, pt2.X), minY = Math.Min(pt1.Y, pt2.Y), maxY = Math.Max(pt1.Y, pt2.Y);
             const double tolerance = 1e-6;
-            return Result(SpaceEntities().Where(e => e.HasExtents && (filter == null || filter.Matches(e))).Where(e =>
+            return Result(SpaceEntities().Where(e => e.HasExtents).Where(e =>
             {
                 Extents3d ext = e.GeometricExtents;
                 return ext.MinPoint.X >= minX - tolerance && ext.MaxPoint.X <= maxX + tolerance && ext.MinPoint.Y >= minY - tolerance && ext.MaxPoint.Y <= maxY + tolerance;

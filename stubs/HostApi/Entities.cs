@@ -20,17 +20,11 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public double LinetypeScale { get; set; } = 1;
         public bool Visible { get; set; } = true;
         public ObjectId BlockId => OwnerId;
-        public ObjectId LayerId => Database == null ? ObjectId.Null : ((LayerTable)Database.LayerTableId.Resolve())[Layer];
 
         /// <summary>The entity's bounding box in world coordinates.</summary>
         public virtual Extents3d GeometricExtents => throw new Runtime.Exception(ErrorStatus.NotApplicable, "no extents");
         internal virtual bool HasExtents => false;
         public virtual void TransformBy(Matrix3d transform) { }
-
-        public void SetPropertiesFrom(Entity entity)
-        {
-            Layer = entity.Layer; Color = entity.Color; Linetype = entity.Linetype; LinetypeScale = entity.LinetypeScale;
-        }
 
         internal override void Save(XElement e)
         {
@@ -73,7 +67,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public Line() { }
         public Line(Point3d start, Point3d end) { StartPoint = start; EndPoint = end; }
         public override double Length => StartPoint.DistanceTo(EndPoint);
-        public Vector3d Delta => EndPoint - StartPoint;
         public double Angle => new Vector2d(EndPoint.X - StartPoint.X, EndPoint.Y - StartPoint.Y).Angle;
         internal override bool HasExtents => true;
         public override Extents3d GeometricExtents => ExtentsOf(new[] { StartPoint, EndPoint });
@@ -102,14 +95,9 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
         public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth) =>
             vertices.Insert(index, new Vertex { Point = pt, Bulge = bulge, StartWidth = startWidth, EndWidth = endWidth });
-        public void RemoveVertexAt(int index) { vertices.RemoveAt(index); }
         public Point2d GetPoint2dAt(int index) => vertices[index].Point;
         public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].Point.X, vertices[index].Point.Y, Elevation);
         public void SetPointAt(int index, Point2d pt) { vertices[index].Point = pt; }
-        public double GetBulgeAt(int index) => vertices[index].Bulge;
-        public void SetBulgeAt(int index, double bulge) { vertices[index].Bulge = bulge; }
-        public double GetStartWidthAt(int index) => vertices[index].StartWidth;
-        public double GetEndWidthAt(int index) => vertices[index].EndWidth;
         public override Point3d StartPoint { get => GetPoint3dAt(0); set => SetPointAt(0, value.Convert2d()); }
         public override Point3d EndPoint { get => GetPoint3dAt(vertices.Count - 1); set => SetPointAt(vertices.Count - 1, value.Convert2d()); }
 
@@ -172,7 +160,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
     public enum TextHorizontalMode { TextLeft = 0, TextCenter = 1, TextRight = 2, TextAlign = 3, TextMid = 4, TextFit = 5 }
     public enum TextVerticalMode { TextBase = 0, TextBottom = 1, TextVerticalMid = 2, TextTop = 3 }
-    public enum AttachmentPoint { BaseLeft = 0, BottomLeft = 1, MiddleLeft = 4, TopLeft = 7, MiddleCenter = 5, BottomCenter = 2, TopCenter = 8, BaseCenter = 13, MiddleRight = 6, BottomRight = 3, TopRight = 9, BaseRight = 15, BaseAlign = 12, BaseMid = 14, BaseFit = 16 }
 
     public class DBText : Entity
     {
@@ -182,25 +169,10 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public double Height { get; set; } = 2.5;
         public double WidthFactor { get; set; } = 1;
         public double Rotation { get; set; }
-        public double Oblique { get; set; }
         public ObjectId TextStyleId { get; set; }
         public TextHorizontalMode HorizontalMode { get; set; }
         public TextVerticalMode VerticalMode { get; set; }
         public bool IsDefaultAlignment => HorizontalMode == TextHorizontalMode.TextLeft && VerticalMode == TextVerticalMode.TextBase;
-        public AttachmentPoint Justify
-        {
-            get => AttachmentPoint.BaseLeft;
-            set
-            {
-                string name = value.ToString();
-                HorizontalMode = name.EndsWith("Center") ? TextHorizontalMode.TextCenter : name.EndsWith("Right") ? TextHorizontalMode.TextRight
-                    : name.EndsWith("Align") ? TextHorizontalMode.TextAlign : name.EndsWith("Mid") ? TextHorizontalMode.TextMid
-                    : name.EndsWith("Fit") ? TextHorizontalMode.TextFit : TextHorizontalMode.TextLeft;
-                VerticalMode = name.StartsWith("Bottom") ? TextVerticalMode.TextBottom : name.StartsWith("Middle") ? TextVerticalMode.TextVerticalMid
-                    : name.StartsWith("Top") ? TextVerticalMode.TextTop : TextVerticalMode.TextBase;
-            }
-        }
-        public void AdjustAlignment(Database alternateDatabaseToUse) { }
 
         internal override bool HasExtents => true;
         /// <summary>Approximate box: each character as wide as the text height times the width factor.</summary>
@@ -265,8 +237,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public string Prompt { get; set; } = string.Empty;
         public bool Constant { get; set; }
         public bool Invisible { get; set; }
-        public bool Verifiable { get; set; }
-        public bool Preset { get; set; }
         public bool LockPositionInBlock { get; set; }
         internal override void Save(XElement e)
         {
@@ -359,8 +329,6 @@ namespace ZwSoft.ZwCAD.DatabaseServices
         public Vector3d Normal => Vector3d.ZAxis;
         public AttributeCollection AttributeCollection { get; }
         public ObjectId BlockTableRecord { get; set; }
-        public ObjectId DynamicBlockTableRecord => BlockTableRecord;
-        public bool IsDynamicBlock => false;
         public string Name => (BlockTableRecord.Resolve() as BlockTableRecord)?.Name ?? string.Empty;
 
         public Matrix3d BlockTransform
@@ -519,26 +487,10 @@ namespace ZwSoft.ZwCAD.DatabaseServices
     {
         public static LayoutManager Current { get; } = new LayoutManager();
         private static Database Working => ApplicationServices.Application.DocumentManager.MdiActiveDocument?.Database;
-        public string CurrentLayout
-        {
-            get
-            {
-                var db = Working;
-                var space = (BlockTableRecord)db.CurrentSpaceId.Resolve();
-                return ((Layout)space.LayoutId.Resolve()).LayoutName;
-            }
-            set
-            {
-                var db = Working;
-                var layout = (Layout)GetLayoutId(value).Resolve();
-                db.CurrentSpaceHandle = layout.BlockTableRecordId.Handle.Value;
-            }
-        }
         public ObjectId GetLayoutId(string name)
         {
             var layouts = (DBDictionary)Working.LayoutDictionaryId.Resolve();
             return layouts.Contains(name) ? layouts.GetAt(name) : ObjectId.Null;
         }
-        public bool LayoutExists(string name) => !GetLayoutId(name).IsNull;
     }
 }

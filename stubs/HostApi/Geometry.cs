@@ -35,10 +35,8 @@ namespace ZwSoft.ZwCAD.Geometry
         public double Z { get; }
         public Vector3d(double x, double y, double z) { X = x; Y = y; Z = z; }
         public static Vector3d XAxis => new Vector3d(1, 0, 0);
-        public static Vector3d YAxis => new Vector3d(0, 1, 0);
         public static Vector3d ZAxis => new Vector3d(0, 0, 1);
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
-        public Vector3d GetNormal() => Length == 0 ? this : new Vector3d(X / Length, Y / Length, Z / Length);
         public double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
         public Vector3d CrossProduct(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
         public double GetAngleTo(Vector3d v) => Math.Acos(Math.Max(-1, Math.Min(1, DotProduct(v) / (Length * v.Length))));
@@ -65,7 +63,6 @@ namespace ZwSoft.ZwCAD.Geometry
         public Point3d Add(Vector3d v) => this + v;
         public Point3d TransformBy(Matrix3d m) => m.Apply(this);
         public Point2d Convert2d() => new Point2d(X, Y);
-        public bool IsEqualTo(Point3d p) => DistanceTo(p) < 1e-10;
         public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
         public static Point3d operator -(Point3d p, Vector3d v) => new Point3d(p.X - v.X, p.Y - v.Y, p.Z - v.Z);
         public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
@@ -93,8 +90,6 @@ namespace ZwSoft.ZwCAD.Geometry
         private double this[int r, int c] => m == null ? (r == c ? 1 : 0) : m[r * 4 + c];
         public static Matrix3d Identity => new Matrix3d(new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0 });
         public static Matrix3d Displacement(Vector3d v) => new Matrix3d(new double[] { 1, 0, 0, v.X, 0, 1, 0, v.Y, 0, 0, 1, v.Z });
-        public static Matrix3d Scaling(double s, Point3d center) =>
-            new Matrix3d(new double[] { s, 0, 0, center.X * (1 - s), 0, s, 0, center.Y * (1 - s), 0, 0, s, center.Z * (1 - s) });
         /// <summary>Rotation about an axis parallel to Z through the center (the only axis the plug-in uses).</summary>
         public static Matrix3d Rotation(double angle, Vector3d axis, Point3d center)
         {
@@ -112,19 +107,6 @@ namespace ZwSoft.ZwCAD.Geometry
                 for (int j = 0; j < 4; j++)
                     r[i * 4 + j] = a[i, 0] * b[0, j] + a[i, 1] * b[1, j] + a[i, 2] * b[2, j] + (j == 3 ? a[i, 3] : 0);
             return new Matrix3d(r);
-        }
-
-        public Matrix3d Inverse()
-        {
-            double a = this[0, 0], b = this[0, 1], c = this[0, 2], d = this[1, 0], e = this[1, 1], f = this[1, 2], g = this[2, 0], h = this[2, 1], i = this[2, 2];
-            double det = a * (e * i - f * h) - b * (d * i - f * g) + c * (d * h - e * g);
-            var inv = new double[] { (e * i - f * h) / det, (c * h - b * i) / det, (b * f - c * e) / det, 0,
-                                     (f * g - d * i) / det, (a * i - c * g) / det, (c * d - a * f) / det, 0,
-                                     (d * h - e * g) / det, (b * g - a * h) / det, (a * e - b * d) / det, 0 };
-            var lin = new Matrix3d(inv);
-            Vector3d t = lin.Apply(new Vector3d(this[0, 3], this[1, 3], this[2, 3]));
-            inv[3] = -t.X; inv[7] = -t.Y; inv[11] = -t.Z;
-            return new Matrix3d(inv);
         }
 
         internal Point3d Apply(Point3d p) => new Point3d(
@@ -149,7 +131,6 @@ namespace ZwSoft.ZwCAD.Geometry
             MinPoint = new Point3d(Math.Min(MinPoint.X, p.X), Math.Min(MinPoint.Y, p.Y), Math.Min(MinPoint.Z, p.Z));
             MaxPoint = new Point3d(Math.Max(MaxPoint.X, p.X), Math.Max(MaxPoint.Y, p.Y), Math.Max(MaxPoint.Z, p.Z));
         }
-        public void AddExtents(Extents3d e) { AddPoint(e.MinPoint); AddPoint(e.MaxPoint); }
     }
 
     public struct Extents2d

@@ -44,9 +44,9 @@ namespace ZwSoft.ZwCAD.EditorInput
         public PromptResult Drag(Jig jig)
         {
             SamplerStatus status = jig.Sampler(new JigPrompts(this));
-            if (status == SamplerStatus.Cancel) return new PromptResult(PromptStatus.Cancel, null);
+            if (status == SamplerStatus.Cancel) return new PromptResult(PromptStatus.Cancel);
             (jig as EntityJig)?.Update();
-            return new PromptResult(PromptStatus.OK, null);
+            return new PromptResult(PromptStatus.OK);
         }
     }
 }

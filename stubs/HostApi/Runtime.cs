@@ -5,7 +5,7 @@ using System;
 namespace ZwSoft.ZwCAD.Runtime
 {
     [Flags]
-    public enum CommandFlags { Modal = 0, Transparent = 1, UsePickSet = 2, Redraw = 4, Session = 0x200000 }
+    public enum CommandFlags { Modal = 0, UsePickSet = 2, Session = 0x200000 }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class CommandMethodAttribute : System.Attribute
@@ -38,7 +38,7 @@ namespace ZwSoft.ZwCAD.Runtime
         public virtual void Dispose() { }
     }
 
-    public enum ErrorStatus { OK = 0, NullObjectId, WasErased, InvalidInput, KeyNotFound, DuplicateKey, FileNotFound, NotApplicable, WrongDatabase, InvalidKey }
+    public enum ErrorStatus { OK = 0, NullObjectId, WasErased, InvalidInput, KeyNotFound, DuplicateKey, FileNotFound, NotApplicable }
 
     public class Exception : System.Exception
     {
