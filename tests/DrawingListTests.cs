@@ -47,13 +47,19 @@ namespace PowerPlugin.Tests
                 Enumerable.Range(1, 2).Select(r => string.Join("|", Enumerable.Range(1, 5).Select(c => tags[r + "-" + c]))));
             Assert.Equal("", tags["3-2"]);
 
-            string[] loaded = null;
+            string[] loaded = null, pasted = null;
             string diJuan = null, mingCheng = null;
             using (var dialogs = new Dialogs().On<DrawingListForm>(f =>
             {
-                loaded = Rows(Dialogs.Find<DataGridView>(f, "dataGridView_DrawingList"));
+                DataGridView grid = Dialogs.Find<DataGridView>(f, "dataGridView_DrawingList");
+                loaded = Rows(grid);
                 diJuan = f.Di_Juan;
                 mingCheng = f.JuanCeMingCheng1;
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Dialogs.Click(f, "button_CopyRow");
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                Dialogs.Click(f, "button_PasteRow");
+                pasted = Rows(grid);
                 f.Close();
             }))
             {
@@ -62,6 +68,7 @@ namespace PowerPlugin.Tests
             }
             Assert.Equal(generated, loaded);
             Assert.Equal(new[] { "3", "施工图" }, new[] { diJuan, mingCheng });
+            Assert.Equal(new[] { loaded[0], loaded[0] }, pasted);
         }
 
         [Fact]

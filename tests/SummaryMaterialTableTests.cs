@@ -142,6 +142,9 @@ namespace PowerPlugin.Tests
                 grid.Rows[0].Cells["my_m_name"].Value = "电缆";
                 grid.CurrentCell = grid.Rows[0].Cells[0];
                 Dialogs.Click(f, "button_InsertRow");
+                Dialogs.Click(f, "button_CopyRow");
+                grid.CurrentCell = grid.Rows[3].Cells[0];
+                Dialogs.Click(f, "button_PasteRow");
                 Dialogs.Click(f, "button_Ok");
             }))
             {
@@ -150,7 +153,7 @@ namespace PowerPlugin.Tests
             }
             Assert.Equal(61, rows);
             var tags = Sheets(db).Single().Tags;
-            Assert.Equal(new[] { "电缆", "1", "", "1", "" }, new[] { tags["1-2"], tags["1-5"], tags["2-5"], tags["3-5"], tags["4-5"] });
+            Assert.Equal(new[] { "电缆", "1", "", "1", "电缆|1" }, new[] { tags["1-2"], tags["1-5"], tags["2-5"], tags["3-5"], tags["4-2"] + "|" + double.Parse(tags["4-5"]) });
         }
 
         /// <summary>Runs a binding command that appends the catalogue material with this code.</summary>

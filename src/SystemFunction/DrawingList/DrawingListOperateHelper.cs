@@ -103,7 +103,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
                 }
                 // GetClipboardContent returns null when nothing is selected, so the clipboard is
                 // only written when at least one cell is selected.
-                if (dgvCurrent.GetCellCount(DataGridViewElementStates.Selected) > 0)
+                if (dgvCurrent.SelectedCells.Count > 0)
                 {
                     // With full-row selection the copied text is tab separated and starts with an
                     // extra field before the four cells, which is why a paste expects five parts.

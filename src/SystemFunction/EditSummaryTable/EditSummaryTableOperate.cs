@@ -26,7 +26,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EditSummaryTable
                 }
 
                 // 复制选中内容到剪切板
-                if (dgvCurrent.GetCellCount(DataGridViewElementStates.Selected) > 0)
+                if (dgvCurrent.SelectedCells.Count > 0)
                 {
                     // With full-row selection this is one row of six values joined by tabs.
                     Clipboard.SetDataObject(dgvCurrent.GetClipboardContent());
