@@ -24,18 +24,19 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.BatchEntityMaterialBan
                     InformationForm.Show("选取实体出错，请重新选取！");
                     return;
                 }
-                EntityMaterialBandingForm myEntityMaterialBandingForm = new EntityMaterialBandingForm();
-                DialogResult dialogResult = Application.ShowModalDialog(IntPtr.Zero, myEntityMaterialBandingForm, false);
-                if (dialogResult == DialogResult.OK)
+                using (EntityMaterialBandingForm myEntityMaterialBandingForm = new EntityMaterialBandingForm())
                 {
-                    using (Transaction trans = db.TransactionManager.StartTransaction())
+                    DialogResult dialogResult = Application.ShowModalDialog(IntPtr.Zero, myEntityMaterialBandingForm, false);
+                    if (dialogResult == DialogResult.OK)
                     {
-                        MaterialEntityTransmit.BandingMaterialToSelectionSet(myEntityMaterialBandingForm.BandingMaterialDataTableCad, result.Value, trans);
+                        using (Transaction trans = db.TransactionManager.StartTransaction())
+                        {
+                            MaterialEntityTransmit.BandingMaterialToSelectionSet(myEntityMaterialBandingForm.BandingMaterialDataTableCad, result.Value, trans);
 
-                        trans.Commit();
+                            trans.Commit();
+                        }
                     }
                 }
-                myEntityMaterialBandingForm.Dispose();
             }
             catch (Exception ex)
             {

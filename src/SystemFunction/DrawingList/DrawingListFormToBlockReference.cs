@@ -27,8 +27,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
                 Document myDoc = Application.DocumentManager.MdiActiveDocument;
                 Database myDatabase = myDoc.Database;
                 Editor ed = myDoc.Editor;
-                // Checks that can fail run before the user is asked for a point and before the
-                // drawing changes.
+                // The grid and the template folder are checked before the user is asked for a
+                // point; a missing template file fails inside the transaction, which then leaves
+                // the drawing unchanged.
                 if (dgvDrawingList.Rows.Count == 0)
                 {
                     throw new Exception("没有要输出的图纸目录数据！");

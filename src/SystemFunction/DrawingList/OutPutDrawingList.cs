@@ -137,11 +137,14 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
             {
                 string drawingListFilePath = standardDrawingListFolderPath + "\\"
                     + mStandardDrawingListName + ".dwg";
-                // If the file is missing, the id stays null, and later frame insertions are
-                // skipped without any error.
+                // Without the file there is no sheet to write the rows into.
                 if (File.Exists(drawingListFilePath))
                 {
                     this.mStandardDrawingListBlockId = AcadDwgFile.InsertDwgFileAsBlock(drawingListFilePath, db);
+                }
+                else
+                {
+                    throw new Exception("模板文件不存在：" + drawingListFilePath);
                 }
             }
         }
@@ -224,8 +227,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList
             ObjectId btrId, Point3d insertPosition)
         {
             ObjectId insertedBlockRefId = ObjectId.Null;
-            // A null block id is returned unchanged, and OutDrawingList would then try to open
-            // that null id.
+            // A null block id is returned unchanged; IntialStandardDrawingListBlock throws before
+            // one can reach here.
             if (!btrId.IsNull)
             {
                 BlockTableRecord blockTableRecord = trans.GetObject(btrId, OpenMode.ForRead) as BlockTableRecord;

@@ -74,29 +74,28 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.EntityMaterialBanding
         {
             try
             {
-                MaterialSearchingForm materialSearchingForm = new MaterialSearchingForm();
-
-                DialogResult dr = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, materialSearchingForm, false);
-                if (dr == DialogResult.OK)
+                // Disposed when the block is left, after AddingMaterialDataTableCad has been read
+                // for the check and the append, on the early return and on an error too.
+                using (MaterialSearchingForm materialSearchingForm = new MaterialSearchingForm())
                 {
-                    // A single incoming row that matches a row already in the grid rejects the
-                    // whole batch, so nothing is appended. Incoming rows are compared only with
-                    // rows already in the grid, not with each other.
-                    if (this.HasRepetedMaterial(materialSearchingForm.AddingMaterialDataTableCad,
-                        this.dataGridView_BandingMaterial))
+                    DialogResult dr = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, materialSearchingForm, false);
+                    if (dr == DialogResult.OK)
                     {
-                        // 如果重复，进行提示，重新添加.
-                        MessageForm.InformationForm.Show("不能添加重复的物料，请重新添加！");
-                        return;
+                        // A single incoming row that matches a row already in the grid rejects the
+                        // whole batch, so nothing is appended. Incoming rows are compared only with
+                        // rows already in the grid, not with each other.
+                        if (this.HasRepetedMaterial(materialSearchingForm.AddingMaterialDataTableCad,
+                            this.dataGridView_BandingMaterial))
+                        {
+                            // 如果重复，进行提示，重新添加.
+                            MessageForm.InformationForm.Show("不能添加重复的物料，请重新添加！");
+                            return;
+                        }
+                        // 追加物料.
+                        this.AppendMaterialToDataGridView(materialSearchingForm.AddingMaterialDataTableCad,
+                                                          this.dataGridView_BandingMaterial);
                     }
-                    // 追加物料.
-                    this.AppendMaterialToDataGridView(materialSearchingForm.AddingMaterialDataTableCad,
-                                                      this.dataGridView_BandingMaterial);
                 }
-
-                // Disposed only after AddingMaterialDataTableCad has been read for the check and
-                // the append.
-                materialSearchingForm.Dispose();
             }
             catch (Exception ex)
             {

@@ -20,14 +20,20 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Gallery
         public static void PopulateListView(string entityTypeId, ListView lvDest, string imgSaveToFolderPath)
         {
             DataTable entityListViewDataTable = GetListViewDataTable(entityTypeId);
-            // The list is cleared first, so a category without symbols (or whose query failed)
-            // shows an empty list; when the image folder is missing nothing is added.
+            // The list is cleared first, so a category without symbols shows an empty list; when
+            // the image folder is missing nothing is added. A failed query throws before this, and
+            // the list stays that of the node still selected.
             lvDest.Items.Clear();
             if (Directory.Exists(imgSaveToFolderPath))
             {
                 if (entityListViewDataTable != null && entityListViewDataTable.Rows.Count != 0)
                 {
                     lvDest.View = View.LargeIcon;
+                    // The previous category's list and its images are released before the new one.
+                    if (lvDest.LargeImageList != null)
+                    {
+                        lvDest.LargeImageList.Dispose();
+                    }
                     ImageList imgs = new ImageList();
                     imgs.Images.Clear();
                     foreach (DataRow row in entityListViewDataTable.Rows)
@@ -80,9 +86,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.Gallery
                 DataTable dt = WebServiceSQLQuery.BySQLQuery(sql);
                 return dt;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return null;
+                throw new Exception("查询图库实体出错：" + ex.Message);
             }
         }
     }

@@ -31,6 +31,11 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList.FormLoadMa
             string curDocumentFolesrPath = Path.GetDirectoryName(curDocumentFilePath);
             string myDocumentFolesrPath = curDocumentFolesrPath;
             dgvDesignFile.Rows.Clear();
+            // A drawing never saved has no folder, and so no other files to list.
+            if (string.IsNullOrEmpty(myDocumentFolesrPath))
+            {
+                return;
+            }
             // CreateDirectory returns the DirectoryInfo for a folder that already exists, and here
             // the folder is the open document's own folder.
             DirectoryInfo folder = Directory.CreateDirectory(myDocumentFolesrPath);

@@ -66,9 +66,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemFunction.DrawingList.FormLoadMa
                     {
                         if (string.Equals(fileInfo.Extension.ToLower(),".dwg"))
                         {
-                            // Unlike the other listing, this check is case-sensitive. A path
-                            // differing from doc.Name only in case is still listed.
-                            if (!string.Equals(fileInfo.FullName, doc.Name))
+                            // Both paths are lowered, as in the other listing, so the open
+                            // drawing is left out whatever its letter case.
+                            if (!string.Equals(fileInfo.FullName.ToLower(), doc.Name.ToLower()))
                             {
                                 DataGridViewRow dgvDataRow = new DataGridViewRow();
                                 int rowIndex = dgvDesignFiles.Rows.Add(dgvDataRow);
