@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem;
 using ZwSoft.ZwCAD.ApplicationServices;
 using ZwSoft.ZwCAD.DatabaseServices;
@@ -36,6 +39,13 @@ namespace PowerPlugin.Tests
             db.SaveAs(path, DwgVersion.Current);
             HostSession.Run("OPEN " + path);
             return Application.DocumentManager.MdiActiveDocument.Database;
+        }
+
+        /// <summary>The plot window a stand-in PDF names, as written: first corner x, y, second corner x, y, rounded.</summary>
+        protected static double[] PlotWindow(string pdf)
+        {
+            Match match = Regex.Match(File.ReadAllText(pdf), @"Window: \\\(([^,]+),([^\\]+)\\\) - \\\(([^,]+),([^\\]+)\\\)");
+            return Enumerable.Range(1, 4).Select(i => Math.Round(double.Parse(match.Groups[i].Value, CultureInfo.InvariantCulture), 6)).ToArray();
         }
 
         /// <summary>Closes every open drawing without saving it.</summary>

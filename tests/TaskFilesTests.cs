@@ -35,7 +35,8 @@ namespace PowerPlugin.Tests
                 {
                     AddSheet(trans, db, 0, "标准图框", "DrawingFrame", "TkOuterPolyline", 420, 297, "S-01", "总平面图");
                     AddSheet(trans, db, 500, "标准图框", "DrawingFrame", "TkOuterPolyline", 420, 297, "S-02", "配电图");
-                    AddSheet(trans, db, 1000, "材料汇总表", "SummaryTable", "TkOuterPolyline", 420, 297, "M-01", "材料清册");
+                    // The summary sheet is turned half round, to (1000,-297)-(1420,0).
+                    ((BlockReference)trans.GetObject(AddSheet(trans, db, 1420, "材料汇总表", "SummaryTable", "TkOuterPolyline", 420, 297, "M-01", "材料清册"), OpenMode.ForWrite)).Rotation = Math.PI;
                     list = "图纸目录-" + AddSheet(trans, db, 1500, "图纸目录", "DrawingList", "DrawingListOuterPolyline", 210, 297, "", "");
                     foreach (double x in new[] { 10.0, 510.0 }) AddEntity(trans, db, new Line(new Point3d(x, 10, 0), new Point3d(x + 100, 100, 0)));
                 });
@@ -66,6 +67,7 @@ namespace PowerPlugin.Tests
                 Assert.Equal(new[] { "INSERT 材料汇总表" }, Contents(Path.Combine(splitFolder, "M-01-材料清册.dwg")));
                 Assert.Equal(new[] { "INSERT 图纸目录" }, Contents(Path.Combine(splitFolder, list + ".dwg")));
                 Assert.Contains(@"Media: ISO_full_bleed_A4_\(210.00_x_297.00_MM\)", File.ReadAllText(Path.Combine(order, "PDF分割图", "A", list + ".pdf")));
+                Assert.Equal(new[] { 1000.0, -297, 1420, 0 }, PlotWindow(Path.Combine(order, "PDF分割图", "A", "M-01-材料清册.pdf")));
                 Assert.Equal(-1L, server.Query("SELECT PRINT_FLAG FROM PM_DESIGN WHERE DJ_NO = ?", "D001").Rows[0][0]);
             }
         }

@@ -292,6 +292,13 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
     public class LinetypeTableRecord : SymbolTableRecord { }
 
+    public class ViewTableRecord : SymbolTableRecord
+    {
+        public Geometry.Point2d CenterPoint { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+    }
+
     public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
     {
         public const string ModelSpace = "*Model_Space";

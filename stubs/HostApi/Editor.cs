@@ -94,6 +94,11 @@ namespace ZwSoft.ZwCAD.EditorInput
         public Document Document { get; }
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
 
+        /// <summary>The view is kept (nothing is drawn); selections here are not limited to it.</summary>
+        private readonly ViewTableRecord view = new ViewTableRecord();
+        public ViewTableRecord GetCurrentView() => new ViewTableRecord { CenterPoint = view.CenterPoint, Width = view.Width, Height = view.Height };
+        public void SetCurrentView(ViewTableRecord value) { view.CenterPoint = value.CenterPoint; view.Width = value.Width; view.Height = value.Height; }
+
         public void WriteMessage(string message) { HostStandIn.Host.Write(message); }
 
         /// <summary>Shows the prompt and reads the next input line; null means cancelled.</summary>

@@ -109,10 +109,11 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgDesignFileManager
                 {
                     if (!File.Exists(dwgFileWithExtensionPath))
                     {
-                        Database newDB = new Database(true, false);
-
-                        DwgVersion dwgVersion = DwgVersion.AC1027;
-                        newDB.SaveAs(dwgFileWithExtensionPath, dwgVersion);
+                        using (Database newDB = new Database(true, false))
+                        {
+                            DwgVersion dwgVersion = DwgVersion.AC1027;
+                            newDB.SaveAs(dwgFileWithExtensionPath, dwgVersion);
+                        }
                     }
                     else 
                     {

@@ -60,9 +60,15 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgSplit
                     if (File.Exists(dwgFilePath))
                     {
                         Document doc = Application.DocumentManager.Open(dwgFilePath, false);
-                        DwgDocumentSplit docDesign = new DwgDocumentSplit(doc);
-                        docDesign.StartSplit(dwgSplitBaseFolderPath);
-                        AcadDocument.SaveAndCloseDocument(doc);
+                        try
+                        {
+                            DwgDocumentSplit docDesign = new DwgDocumentSplit(doc);
+                            docDesign.StartSplit(dwgSplitBaseFolderPath);
+                        }
+                        finally
+                        {
+                            AcadDocument.SaveAndCloseDocument(doc);
+                        }
                     }
                 }
             }

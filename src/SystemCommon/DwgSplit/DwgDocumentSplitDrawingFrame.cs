@@ -54,6 +54,15 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgSplit
             try
             {
                 ObjectIdCollection objectIdCollection = new ObjectIdCollection();
+                // A window selection finds only what is on screen, so the view is first zoomed to
+                // the frame.
+                using (ViewTableRecord view = ed.GetCurrentView())
+                {
+                    view.CenterPoint = new Point2d((leftBottomPoint3d.X + rightTopPoint3d.X) / 2, (leftBottomPoint3d.Y + rightTopPoint3d.Y) / 2);
+                    view.Width = Math.Abs(rightTopPoint3d.X - leftBottomPoint3d.X);
+                    view.Height = Math.Abs(rightTopPoint3d.Y - leftBottomPoint3d.Y);
+                    ed.SetCurrentView(view);
+                }
                 PromptSelectionResult psr = ed.SelectWindow(leftBottomPoint3d, rightTopPoint3d);
 
                 if (psr.Status == PromptStatus.OK)

@@ -19,9 +19,12 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.LocalFilesManager
           
             string fileListKey = fileKeyName;
             List<string> dwgPathList = new List<string>();
-            // When the key is missing, TryGetValue sets the out value to null. Callers then get
-            // null, not the empty list created above.
-            filePathDictionary.TryGetValue(fileListKey, out dwgPathList);
+            List<string> foundPathList;
+            // When the key is missing, callers get the empty list created above.
+            if (filePathDictionary.TryGetValue(fileListKey, out foundPathList))
+            {
+                dwgPathList = foundPathList;
+            }
 
             return dwgPathList;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 
@@ -37,7 +38,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PowerSystem
                     // 从文件中加载xml数据
                     xmlDocument.Load(pdfConfigFilePath);
 
-                    string pdfPageSizeStr = "/PDFPageSize/PageSize[@Width='" + tuWidth.ToString() + "' and @Height='" + tuHeight.ToString() + "']";
+                    string pdfPageSizeStr = "/PDFPageSize/PageSize[@Width='" + tuWidth.ToString(CultureInfo.InvariantCulture) + "' and @Height='" + tuHeight.ToString(CultureInfo.InvariantCulture) + "']";
                     // 选取一个节点
                     XmlNode xmlNode = xmlDocument.SelectSingleNode(pdfPageSizeStr);
                     if (xmlNode != null)

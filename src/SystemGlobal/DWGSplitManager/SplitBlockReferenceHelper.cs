@@ -1,8 +1,10 @@
+using System;
 using System.IO;
 
 using CKB.DotNet.ZwCAD.CSharpLib.DwgFile;
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.EditorInput;
+using ZwSoft.ZwCAD.Geometry;
 
 namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGSplitManager
 {
@@ -71,11 +73,18 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGSplitManager
                                     //获取相交的实体的对象ID
                                     ObjectIdCollection windowObjectIdCollection = new ObjectIdCollection();
 
+                                    // The window selection runs through the editor, so it sees
+                                    // only what is on screen: the view is first zoomed to the
+                                    // frame. If it fails, just the block reference is saved.
+                                    using (ViewTableRecord view = ed.GetCurrentView())
+                                    {
+                                        view.CenterPoint = new Point2d((startPoint3d.X + endPoint3d.X) / 2, (startPoint3d.Y + endPoint3d.Y) / 2);
+                                        view.Width = Math.Abs(endPoint3d.X - startPoint3d.X);
+                                        view.Height = Math.Abs(endPoint3d.Y - startPoint3d.Y);
+                                        ed.SetCurrentView(view);
+                                    }
                                     //开窗选择获得相交图形的对象ID
                                     var selectionResultWindow = ed.SelectWindow(startPoint3d, endPoint3d);
-                                    // The window selection runs through the editor, so it sees
-                                    // only what the current view can select; if it fails, just the
-                                    // block reference is saved.
                                     if (selectionResultWindow.Status == PromptStatus.OK)
                                     {
                                         foreach (var objectId in selectionResultWindow.Value.GetObjectIds())

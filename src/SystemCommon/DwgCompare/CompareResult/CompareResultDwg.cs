@@ -96,9 +96,17 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
                     historyCompareFileName = historyFileName;
                     historyCompareFileNamePath = historyBaseFolder + "\\" + historyFileName;
 
-                    // Only one-sided rows are copied, those with only a current file or only a
-                    // history file. A row with both paths, or with neither, gets no copy and its
-                    // compare cells are left unchanged.
+                    // A row with a current file, a history file or both gets a copy of each; a row
+                    // with neither gets no copy and its compare cells are left unchanged.
+                    if (!string.IsNullOrEmpty(currentFilePath) && !string.IsNullOrEmpty(historyFilePath))
+                    {
+                        File.Copy(currentFilePath, currentCompareFileNamePath);
+                        File.Copy(historyFilePath, historyCompareFileNamePath);
+                        row.Cells["CurrentCompareFileName"].Value = currentCompareFileName;
+                        row.Cells["CurrentCompareFilePath"].Value = currentCompareFileNamePath;
+                        row.Cells["HistoryCompareFileName"].Value = historyCompareFileName;
+                        row.Cells["HistoryCompareFilePath"].Value = historyCompareFileNamePath;
+                    }
                     if (!string.IsNullOrEmpty(currentFilePath) && string.IsNullOrEmpty(historyFilePath))
                     {
                         // Two rows with the same file name on the same side collide here, because

@@ -116,9 +116,15 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
                     // The second argument of Open is false, so the document opens for writing. It
                     // is saved and closed after plotting.
                     Document doc = ZwSoft.ZwCAD.ApplicationServices.Application.DocumentManager.Open(dwgFilePath, false);
-                    ComparePDFDocumentPlot comparePDFDocumentPlot = new ComparePDFDocumentPlot(doc);
-                    comparePDFDocumentPlot.ToPlot(baseFolder);
-                    AcadDocument.SaveAndCloseDocument(doc);
+                    try
+                    {
+                        ComparePDFDocumentPlot comparePDFDocumentPlot = new ComparePDFDocumentPlot(doc);
+                        comparePDFDocumentPlot.ToPlot(baseFolder);
+                    }
+                    finally
+                    {
+                        AcadDocument.SaveAndCloseDocument(doc);
+                    }
                 }
             }
             catch (System.Exception ex)

@@ -135,27 +135,29 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
         {
             try
             {
-                ProgressForm progressForm = new ProgressForm();
-                progressForm.DoWork += new ProgressForm.DoWorkEventHandler(formUploadCompare_DoWork);
-                progressForm.ProgressBar.Style = ProgressBarStyle.Marquee;
-                // The table, including every file's bytes, is built on the calling thread before
-                // the dialog opens, so a file read error throws here and no dialog is shown.
-                DataTable dtUpload = CompareResultPDFDataSet.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView);
-                progressForm.Argument = dtUpload;
-                DialogResult dlgResult = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, progressForm, false);
-                if (dlgResult == DialogResult.Cancel)
+                using (ProgressForm progressForm = new ProgressForm())
                 {
-                    InformationForm.Show("比较结果上传取消！");
-                }
-                else if (dlgResult == DialogResult.Abort)
-                {
-                    // Abort is read as failure, and Result.Error is expected to hold the exception
-                    // thrown by DoWork.
-                    ErrorForm.Show("比较结果上传出错！\n" + progressForm.Result.Error.ToString());
-                }
-                else if (dlgResult == DialogResult.OK)
-                {
-                    InformationForm.Show("比较结果上传完成！");
+                    progressForm.DoWork += new ProgressForm.DoWorkEventHandler(formUploadCompare_DoWork);
+                    progressForm.ProgressBar.Style = ProgressBarStyle.Marquee;
+                    // The table, including every file's bytes, is built on the calling thread before
+                    // the dialog opens, so a file read error throws here and no dialog is shown.
+                    DataTable dtUpload = CompareResultPDFDataSet.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView);
+                    progressForm.Argument = dtUpload;
+                    DialogResult dlgResult = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, progressForm, false);
+                    if (dlgResult == DialogResult.Cancel)
+                    {
+                        InformationForm.Show("比较结果上传取消！");
+                    }
+                    else if (dlgResult == DialogResult.Abort)
+                    {
+                        // Abort is read as failure, and Result.Error is expected to hold the exception
+                        // thrown by DoWork.
+                        ErrorForm.Show("比较结果上传出错！\n" + progressForm.Result.Error.ToString());
+                    }
+                    else if (dlgResult == DialogResult.OK)
+                    {
+                        InformationForm.Show("比较结果上传完成！");
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -165,7 +167,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
         }
         /// <summary>
         /// Runs inside the ProgressForm's worker. Exceptions are rethrown so the form can report
-        /// them. The service's return value is not inspected.
+        /// them; a service that answers false counts as a failure.
         /// </summary>
         private void formUploadCompare_DoWork(ProgressForm sender, DoWorkEventArgs e)
         {
@@ -176,7 +178,10 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
                 {
                     dtUpload = (DataTable)e.Argument;
                     object upload = WebServcieDynamicInvoke.InvokeWebServiceMethord("WebServiceUpload", "UploadFileVersionData", new object[] { dtUpload });
-
+                    if (!(bool)upload)
+                    {
+                        throw new Exception("服务器拒绝了比较结果！");
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -207,8 +212,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
             m_CompareDataGridView = myCompareDataGridView;
         }
         /// <summary>
-        /// This overload stores only the DataTable. The upload methods read m_CompareDataGridView,
-        /// which stays null here.
+        /// This overload stores only the DataTable, which the upload methods then send as it is.
         /// </summary>
         public CompareResultPDFUploadDesign(int myUserId, string myDanJuBianHao, string myCurrentVersion, string myHistoryVersion, DataTable myCompareDataTable)
         {
@@ -223,7 +227,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
         {
             try
             {
-                object upload = WebServcieDynamicInvoke.InvokeWebServiceMethord("WebServicePM", "UploadFileVersionData", new object[] { CompareResultPDFDataSet.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView) });
+                object upload = WebServcieDynamicInvoke.InvokeWebServiceMethord("WebServicePM", "UploadFileVersionData", new object[] { m_CompareDataTable ?? CompareResultPDFDataSet.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView) });
                 // The cast assumes the service returns a boolean. Any other type, or null, throws
                 // InvalidCastException, which is wrapped below.
                 bool flag = (bool)upload;
@@ -238,24 +242,26 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
         {
             try
             {
-                ProgressForm progressForm = new ProgressForm();
-                progressForm.DoWork += new ProgressForm.DoWorkEventHandler(formUploadCompare_DoWork);
-                progressForm.ProgressBar.Style = ProgressBarStyle.Marquee;
-                // The table is built before the dialog opens, as in CompareResultPDFUpload.
-                DataTable dtUpload = CompareResultPDFDataSet.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView);
-                progressForm.Argument = dtUpload;
-                DialogResult dlgResult = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, progressForm, false);
-                if (dlgResult == DialogResult.Cancel)
+                using (ProgressForm progressForm = new ProgressForm())
                 {
-                    InformationForm.Show("比较结果上传取消！");
-                }
-                else if (dlgResult == DialogResult.Abort)
-                {
-                    ErrorForm.Show("比较结果上传出错！\n" + progressForm.Result.Error.ToString());
-                }
-                else if (dlgResult == DialogResult.OK)
-                {
-                    InformationForm.Show("比较结果上传完成！");
+                    progressForm.DoWork += new ProgressForm.DoWorkEventHandler(formUploadCompare_DoWork);
+                    progressForm.ProgressBar.Style = ProgressBarStyle.Marquee;
+                    // The table is built before the dialog opens, as in CompareResultPDFUpload.
+                    DataTable dtUpload = m_CompareDataTable ?? CompareResultPDFDataSet.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView);
+                    progressForm.Argument = dtUpload;
+                    DialogResult dlgResult = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, progressForm, false);
+                    if (dlgResult == DialogResult.Cancel)
+                    {
+                        InformationForm.Show("比较结果上传取消！");
+                    }
+                    else if (dlgResult == DialogResult.Abort)
+                    {
+                        ErrorForm.Show("比较结果上传出错！\n" + progressForm.Result.Error.ToString());
+                    }
+                    else if (dlgResult == DialogResult.OK)
+                    {
+                        InformationForm.Show("比较结果上传完成！");
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -272,6 +278,10 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareResult
                 {
                     dtUpload = (DataTable)e.Argument;
                     object upload = WebServcieDynamicInvoke.InvokeWebServiceMethord("WebServicePM", "UploadFileVersionData", new object[] { dtUpload });
+                    if (!(bool)upload)
+                    {
+                        throw new Exception("服务器拒绝了比较结果！");
+                    }
                 }
             }
             catch (System.Exception ex)

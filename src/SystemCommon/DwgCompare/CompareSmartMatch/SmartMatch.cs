@@ -147,13 +147,13 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.CompareSmartM
             else if (length > str.Length)
             {
 
-                return str.Substring(0);
+                return str.Substring(startIndex);
             }
             else
             {
-                // startIndex is only range-checked and never used as an offset: the result always
-                // starts at index 0. Example: ("AB-123", 2, 3) returns "AB-", not "-12".
-                return str.Substring(0, length);
+                // The result starts at startIndex and stops at the end of the string. Example:
+                // ("AB-123", 2, 3) returns "-12".
+                return str.Substring(startIndex, Math.Min(length, str.Length - startIndex));
             }
         } 
 

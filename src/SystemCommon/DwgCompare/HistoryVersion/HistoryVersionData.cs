@@ -21,9 +21,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.HistoryVersio
 
                 return dwgHistoryVersionDataTable;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return null;
+                throw new Exception("获取历史版本出错：" + ex.Message);
             }
         }
 
@@ -55,9 +55,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.HistoryVersio
                 }
                 return wholeDwgFilesArray;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return null;
+                throw new Exception("下载整图图纸文件出错：" + ex.Message);
             }
         }
 
@@ -73,9 +73,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.HistoryVersio
                 }
                 return splitDwgFilesArray;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return null;
+                throw new Exception("下载分度图纸文件出错：" + ex.Message);
             }
         }
 

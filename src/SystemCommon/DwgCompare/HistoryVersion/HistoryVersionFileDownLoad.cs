@@ -46,30 +46,32 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.DwgCompare.HistoryVersio
 
         public void StartDownLoadBackGroundWithProgressForm(DataGridView dgvDwgCompare)
         {
-            ProgressForm formDownLoad = new ProgressForm();
-            formDownLoad.DoWork += new ProgressForm.DoWorkEventHandler(formDownLoad_DoWork);
-            formDownLoad.ProgressBar.Style = ProgressBarStyle.Marquee;
-
-            DialogResult dialogResult = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, formDownLoad, false);
-
-            if (dialogResult == DialogResult.Cancel)
+            using (ProgressForm formDownLoad = new ProgressForm())
             {
-                LocalFilesDelete localFilesDeleteManager = new LocalFilesDelete(this.m_DanJuFolderName);
-                localFilesDeleteManager.DeleteHistoryDesignBaseFolder();
-                InformationForm.Show("下载取消！");
-            }
-            else if(dialogResult == DialogResult.Abort)
-            {
-                LocalFilesDelete localFilesDeleteManager = new LocalFilesDelete(this.m_DanJuFolderName);
-                localFilesDeleteManager.DeleteHistoryDesignBaseFolder();
-                ErrorForm.Show("下载出错！" + "\n" + formDownLoad.Result.Error.ToString());
-            }
-            else if (dialogResult == DialogResult.OK)
-            {
-                SmartMatchWithDownLoad smart = new SmartMatchWithDownLoad(this.m_DanJuFolderName);
-                smart.StartMatch(dgvDwgCompare);
+                formDownLoad.DoWork += new ProgressForm.DoWorkEventHandler(formDownLoad_DoWork);
+                formDownLoad.ProgressBar.Style = ProgressBarStyle.Marquee;
 
-                InformationForm.Show("下载完成！");
+                DialogResult dialogResult = ZwSoft.ZwCAD.ApplicationServices.Application.ShowModalDialog(IntPtr.Zero, formDownLoad, false);
+
+                if (dialogResult == DialogResult.Cancel)
+                {
+                    LocalFilesDelete localFilesDeleteManager = new LocalFilesDelete(this.m_DanJuFolderName);
+                    localFilesDeleteManager.DeleteHistoryDesignBaseFolder();
+                    InformationForm.Show("下载取消！");
+                }
+                else if(dialogResult == DialogResult.Abort)
+                {
+                    LocalFilesDelete localFilesDeleteManager = new LocalFilesDelete(this.m_DanJuFolderName);
+                    localFilesDeleteManager.DeleteHistoryDesignBaseFolder();
+                    ErrorForm.Show("下载出错！" + "\n" + formDownLoad.Result.Error.ToString());
+                }
+                else if (dialogResult == DialogResult.OK)
+                {
+                    SmartMatchWithDownLoad smart = new SmartMatchWithDownLoad(this.m_DanJuFolderName);
+                    smart.StartMatch(dgvDwgCompare);
+
+                    InformationForm.Show("下载完成！");
+                }
             }
         }
 

@@ -128,15 +128,19 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlot
                     {
                         //打开DWG文件
                         Document designDoc = Application.DocumentManager.Open(dwgFilePath, false);
-
-                        //打印设计文档
-                        PDFDocumentPlot designDocument = new PDFDocumentPlot(designDoc);
-                        // The document is opened read-write and saved on close, even though
-                        // plotting only reads it.
-                        designDocument.ToPlot(pdfSplitBaseFolderPath);
-
-                        //保存并关闭DWG文档
-                        AcadDocument.SaveAndCloseDocument(designDoc);
+                        try
+                        {
+                            //打印设计文档
+                            PDFDocumentPlot designDocument = new PDFDocumentPlot(designDoc);
+                            // The document is opened read-write and saved on close, even though
+                            // plotting only reads it.
+                            designDocument.ToPlot(pdfSplitBaseFolderPath);
+                        }
+                        finally
+                        {
+                            //保存并关闭DWG文档
+                            AcadDocument.SaveAndCloseDocument(designDoc);
+                        }
 
                     }
                 }

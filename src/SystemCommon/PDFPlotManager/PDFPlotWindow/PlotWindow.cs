@@ -54,8 +54,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWi
                 while (PlotFactory.ProcessPlotState == ProcessPlotState.ForegroundPlotInProgress)
                 {
                     // Busy-waits until any foreground plot ends. Only the NotPlotting state goes
-                    // on to plot; any other state, such as a background plot, skips this window
-                    // silently.
+                    // on to plot; any other state, such as a background plot, is reported as an
+                    // error below.
                     System.Threading.Thread.Sleep(10);
                 }
                 #endregion
@@ -136,6 +136,10 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWi
 
                         }
                     }
+                }
+                else
+                {
+                    throw new Exception("打印机正在后台打印，不能打印：" + myPlotWindowInfo.OutPutName);
                 }
 
                 #endregion
@@ -289,7 +293,10 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemCommon.PDFPlotManager.PDFPlotWi
                 Point3d plotWindow_RightTopPoint3d = AcadCoordinateTransform.UCStoDCS(doc, myPlotWindowInfo.RightTopPoint3d);
                 
                 //获取Extents2d
-                Extents2d plotWindowExtent2d = new Extents2d(plotWindow_LeftBottomPoint3d.X, plotWindow_LeftBottomPoint3d.Y, plotWindow_RightTopPoint3d.X, plotWindow_RightTopPoint3d.Y);
+                // A rotated or mirrored frame gives its corners in another order, so the window is
+                // built from their smaller and larger coordinates.
+                Extents2d plotWindowExtent2d = new Extents2d(Math.Min(plotWindow_LeftBottomPoint3d.X, plotWindow_RightTopPoint3d.X), Math.Min(plotWindow_LeftBottomPoint3d.Y, plotWindow_RightTopPoint3d.Y),
+                    Math.Max(plotWindow_LeftBottomPoint3d.X, plotWindow_RightTopPoint3d.X), Math.Max(plotWindow_LeftBottomPoint3d.Y, plotWindow_RightTopPoint3d.Y));
                 return plotWindowExtent2d;
             }
             catch (Exception ex)
