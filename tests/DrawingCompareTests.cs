@@ -37,10 +37,16 @@ namespace PowerPlugin.Tests
                 LoginConfig.WriteLoginXml("zhangsan", "secret");
                 server.Sql("INSERT INTO PM_DESIGN (DESIGN_ID, PROJECT_ID, DJ_NO) VALUES (1, 1, 'D000'), (2, 1, 'D001')");
 
-                // A: one line kept, one removed, one added; H only in history; C only current.
-                Database a = Drawing(0, "S-01", "总平面图", 10, 20);
+                // A: one line kept, one removed, one added; H only in history, its frame turned half round
+                // to (500,-297)-(920,0); C only current.
+                Database a = Drawing(0, "S-01", "总平面图", 10, 20), h = Drawing(920, "S-02", "配电图");
+                using (Transaction trans = h.TransactionManager.StartTransaction())
+                {
+                    SpaceEntities(trans, h).OfType<BlockReference>().Single().Rotation = Math.PI;
+                    trans.Commit();
+                }
                 server.Sql("INSERT INTO DJ_FILE (DJ_NO, FILE_KIND, FILE_NAME, FILE_CONTENT) VALUES ('D000', 'DWG', 'A.dwg', ?), ('D000', 'DWG', 'H.dwg', ?)",
-                    Bytes(a), Bytes(Drawing(500, "S-02", "配电图")));
+                    Bytes(a), Bytes(h));
                 using (Transaction trans = a.TransactionManager.StartTransaction())
                 {
                     SpaceEntities(trans, a).OfType<Line>().Single(l => l.StartPoint.X == 20).Erase();
@@ -88,6 +94,7 @@ namespace PowerPlugin.Tests
 
                 string current = Path.Combine(order, "图纸比较(当前PDF)"), old = Path.Combine(order, "图纸比较(历史PDF)");
                 Assert.Equal(new[] { "A|A|S-01-总平面图.pdf|S-01-总平面图.pdf|0", "C||S-03-照明图.pdf||1", "|H||S-02-配电图.pdf|-1" }, pdfs);
+                Assert.Equal(new[] { 500.0, -297, 920, 0 }, PlotWindow(Path.Combine(old, "H", "S-02-配电图.pdf")));
 
                 var uploaded = server.Query("SELECT DJ_NO, CURRENT_VERSION, OLD_VERSION, CURRENT_FILE_NAME, OLD_FILE_NAME, FILE_TYPE, USER_ID, CURRENT_CONTENT, OLD_CONTENT FROM FILE_VERSION_DATA ORDER BY FILE_TYPE DESC").Rows;
                 Assert.Equal(new[] { "D001|D001|D000|S-03-照明图.pdf||1|7", "D001|D001|D000|S-01-总平面图.pdf|S-01-总平面图.pdf|0|7", "D001|D001|D000||S-02-配电图.pdf|-1|7" },

@@ -116,12 +116,12 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.PDFPrinterManager
                                     //外图框坐标点集合(先进行转换)
                                     var startPoint3d = tkPolyline.GetPoint3dAt(0).TransformBy(tkBlockReference.BlockTransform);
                                     // Vertices 0 and 2 are taken as opposite corners; Extents2d is
-                                    // built from them in whatever order they come, with no sorting
-                                    // of minimum and maximum.
+                                    // built from their smaller and larger coordinates, whichever
+                                    // corner each one is after a rotation or mirror.
                                     var endPoint3d = tkPolyline.GetPoint3dAt(2).TransformBy(tkBlockReference.BlockTransform);
 
                                     //打印窗口Extents2d
-                                    Extents2d printWindowExtents2d = new Extents2d(startPoint3d.X, startPoint3d.Y, endPoint3d.X, endPoint3d.Y);
+                                    Extents2d printWindowExtents2d = new Extents2d(Math.Min(startPoint3d.X, endPoint3d.X), Math.Min(startPoint3d.Y, endPoint3d.Y), Math.Max(startPoint3d.X, endPoint3d.X), Math.Max(startPoint3d.Y, endPoint3d.Y));
                                     
                                     //布局返回当前使用的打印设备名
                                     string plotDeviceName = PrintSystemHelper.GetPlotDevice(PloterInfomation.PLOTER_DEVICE_NAME);
@@ -168,7 +168,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.PDFPrinterManager
                                     var endPoint3d = tkPolyline.GetPoint3dAt(2).TransformBy(tkBlockReference.BlockTransform);
 
                                     //打印窗口Extents2d
-                                    Extents2d printWindowExtents2d = new Extents2d(startPoint3d.X, startPoint3d.Y, endPoint3d.X, endPoint3d.Y);
+                                    Extents2d printWindowExtents2d = new Extents2d(Math.Min(startPoint3d.X, endPoint3d.X), Math.Min(startPoint3d.Y, endPoint3d.Y), Math.Max(startPoint3d.X, endPoint3d.X), Math.Max(startPoint3d.Y, endPoint3d.Y));
 
                                     //布局返回当前使用的打印设备名
                                     string plotDeviceName = PrintSystemHelper.GetPlotDevice(PloterInfomation.PLOTER_DEVICE_NAME);
@@ -196,8 +196,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.PDFPrinterManager
                                     double target = radian * 180 / Math.PI;
                                     // Convert.ToInt32 rounds to the nearest integer with ties
                                     // going to the even value; an angle just under 2π rounds up to
-                                    // 360, so both 0 and 360 can show up.
-                                    int angle = Convert.ToInt32(target);
+                                    // 360, which is taken as 0.
+                                    int angle = Convert.ToInt32(target) % 360;
 
                                     //打印图块参照坐标范围对应图纸信息,输出图纸文件
                                     string tempPath = Path.Combine(outPutFolderPath, outPutFileName);

@@ -113,7 +113,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
         } 
         /// <summary>
         /// Returns str unchanged when it is null or empty, or when startIndex is past its end.
-        /// Otherwise the result always starts at index 0.
+        /// Otherwise the result starts at startIndex and stops at the end of the string.
         /// </summary>
         public string GetSubString(string str, int startIndex, int length)
         {
@@ -125,14 +125,14 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
             {
                 return str;
             }
-            // A length longer than the string returns the whole string, where Substring would
-            // otherwise throw.
+            // A length longer than the string returns the rest of the string, where Substring
+            // would otherwise throw.
             if (length > str.Length)
             {
-                return str.Substring(0);
+                return str.Substring(startIndex);
             }
-            // Example: str "ABCDE" with length 3 gives "ABC", whatever the value of startIndex.
-            return str.Substring(0,length);
+            // Example: str "ABCDE" from index 1 with length 3 gives "BCD".
+            return str.Substring(startIndex, Math.Min(length, str.Length - startIndex));
         }
     }
 }

@@ -86,28 +86,14 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
                     // The same name fills both name cells because the file exists under that name
                     // in both folders.
                     dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = fileInfo;
-                    dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = archivePdfCompareResultFolderPath + "\\" + fileInfo;
-                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = currentPdfCompareResultFolderPath + "\\" + fileInfo;
+                    dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = currentPdfCompareResultFolderPath + "\\" + fileInfo;
+                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = archivePdfCompareResultFolderPath + "\\" + fileInfo;
                     dgvCompare.Rows[rowIndex].Cells["CompareType"].Value = 0;
                 }
 
-                // Rows from this list fill only the PDFCurrent cells; the PDFHistory cells stay
-                // empty.
+                // Rows from this list, files only in the archive, fill only the PDFHistory cells;
+                // the PDFCurrent cells stay empty.
                 foreach (String fileInfo in missingPdfFileList)
-                {
-                    DataGridViewRow newRow = new DataGridViewRow();//声明一行         
-                    int rowIndex = dgvCompare.Rows.Add(newRow);
-                    dgvCompare.Rows[rowIndex].Cells["PDFSourceFileNameWithoutExtention"].Value = equalPdfFolder;
-                    dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFileName"].Value = fileInfo;
-                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = String.Empty;
-                    dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = archivePdfCompareResultFolderPath + "\\" + fileInfo;
-                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = String.Empty;
-                    dgvCompare.Rows[rowIndex].Cells["CompareType"].Value = -1;
-                }
-
-                // Rows from this list fill only the PDFHistory cells; the PDFCurrent cells stay
-                // empty.
-                foreach (String fileInfo in newPdfFileList)
                 {
                     DataGridViewRow newRow = new DataGridViewRow();//声明一行         
                     int rowIndex = dgvCompare.Rows.Add(newRow);
@@ -115,7 +101,21 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
                     dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFileName"].Value = String.Empty;
                     dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = fileInfo;
                     dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = String.Empty;
-                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = currentPdfCompareResultFolderPath + "\\" + fileInfo;
+                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = archivePdfCompareResultFolderPath + "\\" + fileInfo;
+                    dgvCompare.Rows[rowIndex].Cells["CompareType"].Value = -1;
+                }
+
+                // Rows from this list, files only in the current folder, fill only the PDFCurrent
+                // cells; the PDFHistory cells stay empty.
+                foreach (String fileInfo in newPdfFileList)
+                {
+                    DataGridViewRow newRow = new DataGridViewRow();//声明一行         
+                    int rowIndex = dgvCompare.Rows.Add(newRow);
+                    dgvCompare.Rows[rowIndex].Cells["PDFSourceFileNameWithoutExtention"].Value = equalPdfFolder;
+                    dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFileName"].Value = fileInfo;
+                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = String.Empty;
+                    dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = currentPdfCompareResultFolderPath + "\\" + fileInfo;
+                    dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = String.Empty;
                     dgvCompare.Rows[rowIndex].Cells["CompareType"].Value = 1;
                 }
             }
@@ -123,7 +123,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
 
         /// <summary>
         /// A folder that exists only on the current side has nothing to pair with. Every top-level
-        /// file in it becomes a row with CompareType 1 and empty PDFCurrent cells. Nested
+        /// file in it becomes a row with CompareType 1 and empty PDFHistory cells. Nested
         /// subfolders are not searched.
         /// </summary>
         private void SmartMatchNewData(DataGridView dgvCompare)
@@ -151,10 +151,10 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
                         DataGridViewRow newRow = new DataGridViewRow();//声明一行         
                         int rowIndex = dgvCompare.Rows.Add(newRow);
                         dgvCompare.Rows[rowIndex].Cells["PDFSourceFileNameWithoutExtention"].Value = newingPdfFolder;
-                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFileName"].Value = String.Empty;
-                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = fileName;
-                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = String.Empty;
-                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = archiveNewFileName;
+                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFileName"].Value = fileName;
+                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = String.Empty;
+                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = archiveNewFileName;
+                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = String.Empty;
                         dgvCompare.Rows[rowIndex].Cells["CompareType"].Value = 1;
                     }
                 }
@@ -163,7 +163,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
 
         /// <summary>
         /// A folder that exists only on the archive side: every top-level file becomes a row with
-        /// only the PDFCurrent cells filled. Nested subfolders are not searched.
+        /// CompareType -1 and only the PDFHistory cells filled. Nested subfolders are not searched.
         /// </summary>
         private void SmartMatchMissingData(DataGridView dgvCompare)
         {
@@ -187,11 +187,11 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Compar
                         DataGridViewRow newRow = new DataGridViewRow();//声明一行         
                         int rowIndex = dgvCompare.Rows.Add(newRow);
                         dgvCompare.Rows[rowIndex].Cells["PDFSourceFileNameWithoutExtention"].Value = missingPdfFolder;
-                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFileName"].Value = fileName;
-                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = String.Empty;
-                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = archiveMissingFileName;
-                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = String.Empty;
-                        dgvCompare.Rows[rowIndex].Cells["CompareType"].Value = 1;
+                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFileName"].Value = String.Empty;
+                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFileName"].Value = fileName;
+                        dgvCompare.Rows[rowIndex].Cells["PDFCurrentResultCompareFilePath"].Value = String.Empty;
+                        dgvCompare.Rows[rowIndex].Cells["PDFHistoryResultCompareFilePath"].Value = archiveMissingFileName;
+                        dgvCompare.Rows[rowIndex].Cells["CompareType"].Value = -1;
                     }
                 }
             }

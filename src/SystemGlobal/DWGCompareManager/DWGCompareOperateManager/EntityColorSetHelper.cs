@@ -35,8 +35,8 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.DWGCom
                     // The entity is opened for read by the caller's transaction and has to be
                     // upgraded before Color can be set.
                     ent.UpgradeOpen();
-                    // ByBlock with an index sets a fixed palette color on the entity.
-                    ent.Color = Color.FromColorIndex(ColorMethod.ByBlock, colorIndex);
+                    // ByAci with an index sets a fixed palette color on the entity.
+                    ent.Color = Color.FromColorIndex(ColorMethod.ByAci, colorIndex);
 
                     #endregion
                 }
@@ -57,7 +57,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.DWGCom
                     blkRef.UpgradeOpen();
                     // The reference, its attributes and every entity in its definition get the
                     // same color index.
-                    blkRef.Color = Color.FromColorIndex(ColorMethod.ByBlock, colorIndex);
+                    blkRef.Color = Color.FromColorIndex(ColorMethod.ByAci, colorIndex);
                     // 属性
                     ChangeAttributesColorInBlockReferenceByBlock(trans, blkRef, colorIndex);
                     // 块表记录
@@ -88,7 +88,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.DWGCom
                     {
                         // 修改颜色
                         entity.UpgradeOpen();
-                        entity.Color = Color.FromColorIndex(ColorMethod.ByBlock, colorIndex);
+                        entity.Color = Color.FromColorIndex(ColorMethod.ByAci, colorIndex);
                     }
                 }
 
@@ -117,7 +117,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.DWGCom
                         {
                             // 修改颜色
                             attRef.UpgradeOpen();
-                            attRef.Color = Color.FromColorIndex(ColorMethod.ByBlock, colorIndex);
+                            attRef.Color = Color.FromColorIndex(ColorMethod.ByAci, colorIndex);
                         }
                     }
                 }

@@ -32,40 +32,42 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.DWGCom
             if (File.Exists(oldDwgFilePath) && File.Exists(newDwgFilePath))
             {
                 // 从硬盘读取数据库
-                Database oldDwgFileDb = AcadDwgFile.GetDwgFileAsDatabase(oldDwgFilePath);
-                Database newDwgFileDb = AcadDwgFile.GetDwgFileAsDatabase(newDwgFilePath);
-                // If either file cannot be loaded, the whole comparison is skipped and no result
-                // file is saved.
-                if (oldDwgFileDb != null && newDwgFileDb != null)
+                using (Database oldDwgFileDb = AcadDwgFile.GetDwgFileAsDatabase(oldDwgFilePath))
+                using (Database newDwgFileDb = AcadDwgFile.GetDwgFileAsDatabase(newDwgFilePath))
                 {
-                    // 分类。List1是：Old DWG分类，List2是：New DWG分类
-                    #region "获取DWG中不同的实体（分类），是一个List"
-                    // 读取Old DWG中的所有实体
-                    List<Handle> allOldDwgEntityHandleInLayoutSpaceList = CompareEntityClassifyManager.CompareEntityClassify.GetAllEntityHandleListInLayoutSpace(oldDwgFileDb);
-                    // 读取New DWG中的所有实体
-                    List<Handle> allNewDwgEntityHandleInLayoutSpaceList = CompareEntityClassifyManager.CompareEntityClassify.GetAllEntityHandleListInLayoutSpace(newDwgFileDb);
-                    // 获取Old和New比较后，在New中新增的实体
-                    List<Handle> addingHandleList = CompareEntityClassifyManager.CompareEntityClassifyAdding.GetAddingHandleList(allOldDwgEntityHandleInLayoutSpaceList, allNewDwgEntityHandleInLayoutSpaceList);
-                    // 获取Old和New比较后，在Old中缺失的实体
-                    List<Handle> missingHandleList = CompareEntityClassifyManager.CompareEntityClassifyMissing.GetMissingHandleList(allOldDwgEntityHandleInLayoutSpaceList, allNewDwgEntityHandleInLayoutSpaceList);
-                    // 获取Old和New比较后，相同的实体
-                    List<Handle> sameHandleList = CompareEntityClassifyManager.CompareEntityClassifySame.GetSameHandleList(allOldDwgEntityHandleInLayoutSpaceList, allNewDwgEntityHandleInLayoutSpaceList);
-                    #endregion
+                    // If either file cannot be loaded, the whole comparison is skipped and no result
+                    // file is saved.
+                    if (oldDwgFileDb != null && newDwgFileDb != null)
+                    {
+                        // 分类。List1是：Old DWG分类，List2是：New DWG分类
+                        #region "获取DWG中不同的实体（分类），是一个List"
+                        // 读取Old DWG中的所有实体
+                        List<Handle> allOldDwgEntityHandleInLayoutSpaceList = CompareEntityClassifyManager.CompareEntityClassify.GetAllEntityHandleListInLayoutSpace(oldDwgFileDb);
+                        // 读取New DWG中的所有实体
+                        List<Handle> allNewDwgEntityHandleInLayoutSpaceList = CompareEntityClassifyManager.CompareEntityClassify.GetAllEntityHandleListInLayoutSpace(newDwgFileDb);
+                        // 获取Old和New比较后，在New中新增的实体
+                        List<Handle> addingHandleList = CompareEntityClassifyManager.CompareEntityClassifyAdding.GetAddingHandleList(allOldDwgEntityHandleInLayoutSpaceList, allNewDwgEntityHandleInLayoutSpaceList);
+                        // 获取Old和New比较后，在Old中缺失的实体
+                        List<Handle> missingHandleList = CompareEntityClassifyManager.CompareEntityClassifyMissing.GetMissingHandleList(allOldDwgEntityHandleInLayoutSpaceList, allNewDwgEntityHandleInLayoutSpaceList);
+                        // 获取Old和New比较后，相同的实体
+                        List<Handle> sameHandleList = CompareEntityClassifyManager.CompareEntityClassifySame.GetSameHandleList(allOldDwgEntityHandleInLayoutSpaceList, allNewDwgEntityHandleInLayoutSpaceList);
+                        #endregion
 
-                    #region "修改比较差异后的DWG颜色"
-                    // 修改New中的颜色
-                    CompareEntitySetColorManager.CompareEntityColorSetAdding.SetColor(newDwgFileDb, addingHandleList);
-                    // 修改Old中的颜色
-                    CompareEntitySetColorManager.CompareEntityColorSetMissing.SetColor(oldDwgFileDb, missingHandleList);
-                    // 修改Old和New中的颜色
-                    CompareEntitySetColorManager.CompareEntityColorSetSameEqual.SetColorForOld(oldDwgFileDb, sameHandleList);
-                    // Same entities exist in both drawings, so both databases are recolored.
-                    CompareEntitySetColorManager.CompareEntityColorSetSameEqual.SetColorForNew(newDwgFileDb, sameHandleList);
-                    #endregion
+                        #region "修改比较差异后的DWG颜色"
+                        // 修改New中的颜色
+                        CompareEntitySetColorManager.CompareEntityColorSetAdding.SetColor(newDwgFileDb, addingHandleList);
+                        // 修改Old中的颜色
+                        CompareEntitySetColorManager.CompareEntityColorSetMissing.SetColor(oldDwgFileDb, missingHandleList);
+                        // 修改Old和New中的颜色
+                        CompareEntitySetColorManager.CompareEntityColorSetSameEqual.SetColorForOld(oldDwgFileDb, sameHandleList);
+                        // Same entities exist in both drawings, so both databases are recolored.
+                        CompareEntitySetColorManager.CompareEntityColorSetSameEqual.SetColorForNew(newDwgFileDb, sameHandleList);
+                        #endregion
 
-                    // 保存
-                    oldDwgFileDb.SaveAs(oldDwgFileResultPath, DwgVersion.Current);
-                    newDwgFileDb.SaveAs(newDwgFileResultPath, DwgVersion.Current);
+                        // 保存
+                        oldDwgFileDb.SaveAs(oldDwgFileResultPath, DwgVersion.Current);
+                        newDwgFileDb.SaveAs(newDwgFileResultPath, DwgVersion.Current);
+                    }
                 }
             }
         }

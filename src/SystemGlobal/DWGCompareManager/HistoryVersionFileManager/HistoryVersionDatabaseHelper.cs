@@ -120,9 +120,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Histor
                 }
                 return returnObject2DArray;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return null;
+                throw new Exception("下载图纸文件出错：" + ex.Message);
             }
         }
 
@@ -178,9 +178,9 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.Histor
                 }
                 return returnObject2DArray;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return null;
+                throw new Exception("下载图纸文件出错：" + ex.Message);
             }
         }
 

@@ -142,12 +142,16 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.PDFCom
                 {
                     //打开文档
                     Document doc = Application.DocumentManager.Open(dwgFilePath, false);
-
-                    //分割转换
-                    PDFCompareResultSplitHelper.ToFolder(doc, baseFolder);
-
-                    //保存并关闭文档
-                    AcadDocument.SaveAndCloseDocument(doc);
+                    try
+                    {
+                        //分割转换
+                        PDFCompareResultSplitHelper.ToFolder(doc, baseFolder);
+                    }
+                    finally
+                    {
+                        //保存并关闭文档
+                        AcadDocument.SaveAndCloseDocument(doc);
+                    }
                 }
             }
             catch (Exception ex)

@@ -51,7 +51,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.PDFCom
                     pdfCurrentFileName = rowItem.Cells["PDFCurrentResultCompareFileName"].Value.ToString();
                     pdfHistoryFileName = rowItem.Cells["PDFHistoryResultCompareFileName"].Value.ToString();
                     pdfCurrentFilePath = rowItem.Cells["PDFCurrentResultCompareFilePath"].Value.ToString();
-                    pdfHistoryFilePath = rowItem.Cells["PDFCurrentResultCompareFilePath"].Value.ToString();
+                    pdfHistoryFilePath = rowItem.Cells["PDFHistoryResultCompareFilePath"].Value.ToString();
 
                     pdfCurrentBytes = FileConvert.File2Bytes(pdfCurrentFilePath);
                     pdfHistorytBytes = FileConvert.File2Bytes(pdfHistoryFilePath);
@@ -117,7 +117,7 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.PDFCom
                     pdfCurrentFileName = rowItem.Cells["PDFCurrentResultCompareFileName"].Value.ToString();
                     pdfHistoryFileName = rowItem.Cells["PDFHistoryResultCompareFileName"].Value.ToString();
                     pdfCurrentFilePath = rowItem.Cells["PDFCurrentResultCompareFilePath"].Value.ToString();
-                    pdfHistoryFilePath = rowItem.Cells["PDFCurrentResultCompareFilePath"].Value.ToString();
+                    pdfHistoryFilePath = rowItem.Cells["PDFHistoryResultCompareFilePath"].Value.ToString();
 
                     pdfCurrentBytes = FileConvert.File2Bytes(pdfCurrentFilePath);
                     pdfHistorytBytes = FileConvert.File2Bytes(pdfHistoryFilePath);

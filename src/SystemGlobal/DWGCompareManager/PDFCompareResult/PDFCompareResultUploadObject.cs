@@ -50,36 +50,37 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.PDFCom
             try
             {
                 //初始化进度窗口
-                CKB.CSharpLib.ProgressHandler.ProgressForm formUploadCompare = new CKB.CSharpLib.ProgressHandler.ProgressForm();
-
-                //添加DoWork事件
-                formUploadCompare.DoWork += new ProgressForm.DoWorkEventHandler(formUploadCompare_DoWork);
-
-                //设置进度条样式
-                formUploadCompare.ProgressBar.Style = ProgressBarStyle.Marquee;
-
-                // 添加数据类型
-                DataTable dtCompareResult = PDFCompareResultUploadHelper.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView);
-                formUploadCompare.Argument = dtCompareResult;
-
-                //调用进度窗口
-                DialogResult resultdialog = Application.ShowModalDialog(IntPtr.Zero, formUploadCompare, false);
-
-                //判断进度窗口的运行结果
-                if (resultdialog == DialogResult.Cancel)
+                using (CKB.CSharpLib.ProgressHandler.ProgressForm formUploadCompare = new CKB.CSharpLib.ProgressHandler.ProgressForm())
                 {
-                    //取消操作
-                    CKB.DotNet.ZwCAD.CSharpLib.MessageForm.InformationForm.Show("比较结果上传取消！");
-                }
-                else if (resultdialog == DialogResult.Abort)
-                {
-                    //操作失败
-                    CKB.DotNet.ZwCAD.CSharpLib.MessageForm.ErrorForm.Show("比较结果上传出错！\n" + formUploadCompare.Result.Error.ToString());
-                }
-                else if (resultdialog == DialogResult.OK)
-                {
-                    //成功
-                    CKB.DotNet.ZwCAD.CSharpLib.MessageForm.InformationForm.Show("比较结果上传完成！");
+                    //添加DoWork事件
+                    formUploadCompare.DoWork += new ProgressForm.DoWorkEventHandler(formUploadCompare_DoWork);
+
+                    //设置进度条样式
+                    formUploadCompare.ProgressBar.Style = ProgressBarStyle.Marquee;
+
+                    // 添加数据类型
+                    DataTable dtCompareResult = PDFCompareResultUploadHelper.GenerateDataTable(m_UserId, m_DanJuBianHao, m_CurrentVersion, m_HistoryVersion, m_CompareDataGridView);
+                    formUploadCompare.Argument = dtCompareResult;
+
+                    //调用进度窗口
+                    DialogResult resultdialog = Application.ShowModalDialog(IntPtr.Zero, formUploadCompare, false);
+
+                    //判断进度窗口的运行结果
+                    if (resultdialog == DialogResult.Cancel)
+                    {
+                        //取消操作
+                        CKB.DotNet.ZwCAD.CSharpLib.MessageForm.InformationForm.Show("比较结果上传取消！");
+                    }
+                    else if (resultdialog == DialogResult.Abort)
+                    {
+                        //操作失败
+                        CKB.DotNet.ZwCAD.CSharpLib.MessageForm.ErrorForm.Show("比较结果上传出错！\n" + formUploadCompare.Result.Error.ToString());
+                    }
+                    else if (resultdialog == DialogResult.OK)
+                    {
+                        //成功
+                        CKB.DotNet.ZwCAD.CSharpLib.MessageForm.InformationForm.Show("比较结果上传完成！");
+                    }
                 }
 
             }
@@ -113,6 +114,12 @@ namespace ZWCAD.Cylaria.PowerPlugin.Global.SystemGlobal.DWGCompareManager.PDFCom
                     string WebServiceMethodName = "UploadFileVersionData";
 
                     object returnObject = WebServcieDynamicInvoke.InvokeWebServiceMethord(WebServiceDataSetName, WebServiceMethodName, new object[] { dtCompareResult });
+
+                    //服务器拒绝上传
+                    if (!(bool)returnObject)
+                    {
+                        throw new Exception("服务器拒绝了比较结果！");
+                    }
                 }
 
             }
